@@ -1,3 +1,4 @@
+using FairyGUI;
 using UnityEngine;
 using System.Collections.Generic;
 using CommonUI;

@@ -1,3 +1,5 @@
+using FairyGUI;
+using DG.Tweening;
 namespace GuideUI
 {
 	public class GuideNodeLayer : FairyGUI.GComponent

@@ -1,6 +1,7 @@
 using DG.Tweening;
 using FairyGUI;
 using System;
+using Utils = FairyGUI.Utils;
 using System.Collections.Generic;
 using System.Linq;
 

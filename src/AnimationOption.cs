@@ -1,0 +1,7 @@
+/// <summary>
+/// Animations that PopupManager queues.
+/// </summary>
+public enum AnimationOption
+{
+	GuideUnlockSystem,
+}

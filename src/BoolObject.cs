@@ -1,0 +1,12 @@
+/// <summary>
+/// A bool shared by reference.
+/// </summary>
+public class BoolObject
+{
+	public bool result;
+
+	public BoolObject(bool result)
+	{
+		this.result = result;
+	}
+}

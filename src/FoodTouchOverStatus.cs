@@ -1,0 +1,11 @@
+/// <summary>
+/// What a finished drag did with the food.
+/// </summary>
+public enum FoodTouchOverStatus
+{
+	Trash,
+	RollBack,
+	Move,
+	Compound,
+	Exchange,
+}

@@ -1,0 +1,5 @@
+public class GameBaseUserData
+{
+	public string userId;
+	public string restaurantName;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Buttons of the simple alert window.
+/// </summary>
+public enum SimpleAlertWindowType
+{
+	OnlyOkBtn,
+	ConfirmBtn,
+}

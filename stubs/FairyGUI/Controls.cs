@@ -1,0 +1,266 @@
+// Stand-in for FairyGUI's controls: GButton, GLabel, GProgressBar, GSlider, GComboBox, GTextField,
+// GRichTextField, GTextInput, InputTextField, GLoader, GImage, GGraph, GGroup and GMovieClip
+// (FairyGUI is not to be had here). They keep their values; nothing is drawn.
+using System;
+using UnityEngine;
+using FairyGUI.Utils;
+
+namespace FairyGUI
+{
+	public enum AutoSizeType
+	{
+		None,
+		Both,
+		Height,
+		Shrink
+	}
+
+	public enum ButtonMode
+	{
+		Common,
+		Check,
+		Radio
+	}
+
+	public class GButton : GComponent
+	{
+		public NAudioClip sound;
+		public ButtonMode mode;
+
+		string _title;
+		string _selectedTitle;
+		string _icon;
+		bool _selected;
+		GObject _titleObject;
+		Controller _buttonController;
+
+		public EventListener onChanged { get { return GetListener("onChanged", true); } }
+
+		public string title
+		{
+			get { return _title; }
+			set
+			{
+				_title = value;
+				UpdateTitle();
+			}
+		}
+
+		public override string text { get { return title; } set { title = value; } }
+
+		public string selectedTitle
+		{
+			get { return _selectedTitle; }
+			set
+			{
+				_selectedTitle = value;
+				UpdateTitle();
+			}
+		}
+
+		public override string icon { get { return _icon; } set { _icon = value; } }
+
+		public bool selected
+		{
+			get { return _selected; }
+			set
+			{
+				if (mode == ButtonMode.Common)
+					return;
+				_selected = value;
+				if (_buttonController != null)
+					_buttonController.selectedPage = value ? "down" : "up";
+				UpdateTitle();
+			}
+		}
+
+		// A click on a check or radio button changes its state before the click handlers run.
+		internal override void BeforeBubble(EventContext context)
+		{
+			if (context.type != "onClick" || mode == ButtonMode.Common)
+				return;
+			bool value = mode == ButtonMode.Check ? !_selected : true;
+			if (value == _selected)
+				return;
+			selected = value;
+			onChanged.Call();
+		}
+
+		void UpdateTitle()
+		{
+			if (_titleObject != null)
+				_titleObject.text = (_selected && _selectedTitle != null) ? _selectedTitle : _title;
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+			_titleObject = GetChild("title");
+			_buttonController = GetController("button");
+			if (packageItem != null && packageItem.mode != null)
+				mode = (ButtonMode)Enum.Parse(typeof(ButtonMode), packageItem.mode, true);
+		}
+	}
+
+	public class GLabel : GComponent
+	{
+		string _title;
+		string _icon;
+		GObject _titleObject;
+
+		public string title
+		{
+			get { return _title; }
+			set
+			{
+				_title = value;
+				if (_titleObject != null)
+					_titleObject.text = value;
+			}
+		}
+
+		public override string text { get { return title; } set { title = value; } }
+		public override string icon { get { return _icon; } set { _icon = value; } }
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+			_titleObject = GetChild("title");
+		}
+	}
+
+	public class GProgressBar : GComponent
+	{
+		double _max = 100;
+		double _value;
+
+		public double min { get; set; }
+		public double max { get { return _max; } set { _max = value; } }
+		public double value { get { return _value; } set { _value = value; } }
+
+		public GTweener TweenValue(double value, float duration)
+		{
+			return GTween.ToDouble(_value, value, duration).SetTarget(this, TweenPropType.Progress);
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+		}
+	}
+
+	/// <summary>Only a view base type here; the game sets nothing on it.</summary>
+	public class GSlider : GComponent
+	{
+	}
+
+	/// <summary>Setting selectedIndex by code does not fire onChanged (as in FairyGUI); Harness.Select does.</summary>
+	public class GComboBox : GComponent
+	{
+		string[] _items = new string[0];
+		string[] _values = new string[0];
+		int _selectedIndex = -1;
+
+		public EventListener onChanged { get { return GetListener("onChanged", true); } }
+
+		public string[] items
+		{
+			get { return _items; }
+			set
+			{
+				_items = value ?? new string[0];
+				if (_selectedIndex >= _items.Length)
+					_selectedIndex = _items.Length - 1;
+				else if (_selectedIndex < 0 && _items.Length > 0)
+					_selectedIndex = 0;
+			}
+		}
+
+		public string[] values { get { return _values; } set { _values = value ?? new string[0]; } }
+
+		public int selectedIndex
+		{
+			get { return _selectedIndex; }
+			set { _selectedIndex = (value >= 0 && value < _items.Length) ? value : -1; }
+		}
+
+		public string value
+		{
+			get { return (_selectedIndex >= 0 && _selectedIndex < _values.Length) ? _values[_selectedIndex] : null; }
+			set { selectedIndex = Array.IndexOf(_values, value); }
+		}
+
+		public override string text
+		{
+			get { return (_selectedIndex >= 0 && _selectedIndex < _items.Length) ? _items[_selectedIndex] : null; }
+			set { }
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+		}
+	}
+
+	public class GTextField : GObject
+	{
+		string _text = string.Empty;
+
+		public override string text { get { return _text; } set { _text = value ?? string.Empty; } }
+		public AutoSizeType autoSize { get; set; } = AutoSizeType.Both;
+	}
+
+	public class GRichTextField : GTextField
+	{
+	}
+
+	/// <summary>The input's native text field; onSubmit is fired by Harness.Input.</summary>
+	public class InputTextField : DisplayObject
+	{
+		public EventListener onSubmit { get { return GetListener("onSubmit", true); } }
+		public EventListener onChanged { get { return GetListener("onChanged", true); } }
+	}
+
+	public class GTextInput : GTextField
+	{
+		readonly InputTextField _inputTextField = new InputTextField();
+
+		public string promptText { get; set; }
+		public int caretPosition { get; set; }
+		public InputTextField inputTextField { get { return _inputTextField; } }
+
+		public EventListener onSubmit { get { return _inputTextField.onSubmit; } }
+		public EventListener onChanged { get { return _inputTextField.onChanged; } }
+		public EventListener onFocusOut { get { return GetListener("onFocusOut", true); } }
+	}
+
+	public class GLoader : GObject
+	{
+		public string url { get; set; }
+		public override string icon { get { return url; } set { url = value; } }
+	}
+
+	public class GImage : GObject
+	{
+	}
+
+	public class GGraph : GObject
+	{
+		public DisplayObject nativeObject { get; private set; }
+
+		/// <summary>Holds a native display object (e.g. a GoWrapper with a Spine skeleton).</summary>
+		public void SetNativeObject(DisplayObject obj)
+		{
+			nativeObject = obj;
+		}
+	}
+
+	public class GGroup : GObject
+	{
+	}
+
+	/// <summary>Only a view child type here; the game sets nothing on it.</summary>
+	public class GMovieClip : GObject
+	{
+	}
+}

@@ -1,0 +1,168 @@
+// Stand-in harness for FairyGUI input (FairyGUI is not to be had here): what a player's finger and
+// keyboard would do, for the console player and the tests. Not part of the FairyGUI API.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using UnityEngine;
+
+namespace FairyGUI
+{
+	public static class Harness
+	{
+		/// <summary>
+		/// The object at PATH: child names from GRoot joined by '/'. A number is a child index (in a
+		/// list, the item index). A name not found in a Window is also looked up in its contentPane.
+		/// Null if not found.
+		/// </summary>
+		public static GObject Find(string path)
+		{
+			GObject current = GRoot.inst;
+			foreach (string segment in (path ?? string.Empty).Split('/'))
+			{
+				if (segment.Length == 0)
+					continue;
+				GComponent com = current as GComponent;
+				if (com == null)
+					return null;
+				int index;
+				if (int.TryParse(segment, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
+					current = index >= 0 && index < com.numChildren ? com.GetChildAt(index) : null;
+				else
+				{
+					current = com.GetChild(segment);
+					Window win = com as Window;
+					if (current == null && win != null && win.contentPane != null)
+						current = win.contentPane.GetChild(segment);
+				}
+				if (current == null)
+					return null;
+			}
+			return current;
+		}
+
+		/// <summary>
+		/// A tap: onTouchBegin, onTouchEnd, then onClick, each bubbling (capture callbacks from the root
+		/// down first; StopPropagation stops the rest). A click that reaches a list item also fires the
+		/// list's onClickItem; a check/radio button changes selected and fires onChanged.
+		/// Does nothing on a disposed object.
+		/// </summary>
+		public static void Click(GObject target)
+		{
+			if (target == null || target.isDisposed)
+				return;
+			InputEvent input = At(target.LocalToGlobal(target.size / 2));
+			target.BubbleEvent("onTouchBegin", null, input);
+			if (target.isDisposed)
+				return;
+			target.BubbleEvent("onTouchEnd", null, input);
+			if (target.isDisposed)
+				return;
+			target.BubbleEvent("onClick", null, input);
+		}
+
+		/// <summary>
+		/// Touch down on the target, then, if it is draggable, onDragStart, a move that brings its centre
+		/// to the stage point (stageX, stageY), onDragMove and onDragEnd; then touch up.
+		/// </summary>
+		public static void Drag(GObject target, float stageX, float stageY)
+		{
+			if (target == null || target.isDisposed)
+				return;
+			Vector2 stagePoint = new Vector2(stageX, stageY);
+			target.BubbleEvent("onTouchBegin", null, At(target.LocalToGlobal(target.size / 2)));
+			if (target.draggable && !target.isDisposed)
+			{
+				EventContext start = target.DispatchEvent("onDragStart", null);
+				if (!start.isDefaultPrevented)
+				{
+					Vector2 centre = target.LocalToGlobal(target.size / 2);
+					GComponent p = target.parent;
+					Vector2 from = p != null ? p.GlobalToLocal(centre) : centre;
+					Vector2 to = p != null ? p.GlobalToLocal(stagePoint) : stagePoint;
+					target.xy = target.xy + (to - from);
+					target.DispatchEvent("onDragMove", null);
+					target.DispatchEvent("onDragEnd", null);
+				}
+			}
+			if (!target.isDisposed)
+				target.BubbleEvent("onTouchEnd", null, At(stagePoint));
+		}
+
+		/// <summary>Picks item INDEX of a combo box and fires its onChanged.</summary>
+		public static void Select(GComboBox box, int index)
+		{
+			box.selectedIndex = index;
+			box.onChanged.Call();
+		}
+
+		/// <summary>Types TEXT into the input: sets text, fires onChanged, onSubmit, then drops the focus (onFocusOut).</summary>
+		public static void Input(GTextInput input, string text)
+		{
+			input.text = text;
+			input.onChanged.Call();
+			input.onSubmit.Call();
+			if (input.root.focus == input)
+				input.root.focus = null;
+			input.onFocusOut.Call();
+		}
+
+		/// <summary>
+		/// The visible tree under root (GRoot when null), one object a line, indented two spaces a level:
+		/// name [Type] "text" controller=page x,y wxh. List items are named by their index.
+		/// </summary>
+		public static string Show(GObject root)
+		{
+			StringBuilder sb = new StringBuilder();
+			Write(sb, root ?? GRoot.inst, null, 0);
+			return sb.ToString();
+		}
+
+		static void Write(StringBuilder sb, GObject obj, string nameOverride, int depth)
+		{
+			if (!obj.visible)
+				return;
+			sb.Append(' ', depth * 2);
+			sb.Append(nameOverride ?? obj.name);
+			sb.Append(" [").Append(obj.GetType().Name).Append(']');
+			string text = TextOf(obj);
+			if (!string.IsNullOrEmpty(text))
+				sb.Append(" \"").Append(text.Replace("\n", "\\n")).Append('"');
+			GComponent com = obj as GComponent;
+			if (com != null)
+			{
+				foreach (Controller c in com._controllers)
+					sb.Append(' ').Append(c.name).Append('=').Append(c.selectedPage);
+			}
+			sb.Append(' ').Append(Mathf.RoundToInt(obj.x)).Append(',').Append(Mathf.RoundToInt(obj.y));
+			sb.Append(' ').Append(Mathf.RoundToInt(obj.width)).Append('x').Append(Mathf.RoundToInt(obj.height));
+			sb.Append('\n');
+			if (com != null)
+			{
+				bool isList = com is GList;
+				for (int i = 0; i < com.numChildren; i++)
+					Write(sb, com.GetChildAt(i), isList ? i.ToString() : null, depth + 1);
+			}
+		}
+
+		static string TextOf(GObject obj)
+		{
+			if (obj is GButton)
+				return ((GButton)obj).title;
+			if (obj is GLabel)
+				return ((GLabel)obj).title;
+			if (obj is GLoader)
+				return ((GLoader)obj).url;
+			if (obj is GTextField || obj is GComboBox)
+				return obj.text;
+			return null;
+		}
+
+		static InputEvent At(Vector2 p)
+		{
+			InputEvent e = new InputEvent();
+			e.x = p.x;
+			e.y = p.y;
+			return e;
+		}
+	}
+}

@@ -13,11 +13,13 @@ public static class Player
 {
 	// Build settings: scene names in build-index order (SceneName's values), each with the GameObjects
 	// and components it starts with. Components are named, so that a class not in the build is skipped.
+	// They are destroyed in this order: PretreatEducationController stops the main scene before UIPanel
+	// disposes its UI.
 	static readonly string[][][] Scenes =
 	{
 		new[] { new[] { "Start" }, new[] { "StartController", "StartController" } },
 		new[] { new[] { "Loading" }, new[] { "LoadingController", "LoadingController" } },
-		new[] { new[] { "EatingScene" }, new[] { "UIPanel", "FairyGUI.UIPanel, Stubs", "PretreatEducationController", "EducationController" } },
+		new[] { new[] { "EatingScene" }, new[] { "UIPanel", "PretreatEducationController", "FairyGUI.UIPanel, Stubs", "EducationController" } },
 		new[] { new[] { "BlackScene" }, new[] { "TransitionController", "TransitionController" } },
 	};
 
@@ -80,6 +82,8 @@ public static class Player
 				Engine.RunFrame();
 				break;
 			case "quit":
+				// Stands for the app going to the background (and then being stopped).
+				Engine.SetFocus(false);
 				return false;
 			default:
 				output.WriteLine("unknown command: " + args[0]);

@@ -36,12 +36,12 @@ namespace LoadingUI
 
 			if (!Global.Instance.gameLoaded)
 			{
-				// The screen is shown for a frame before the loading starts.
-				Timers.inst.CallLater(LoadGame);
+				// The loading starts once the screen's animation has played.
+				adapterNode.ani.Play(LoadGame);
 			}
 		}
 
-		private void LoadGame(object param)
+		private void LoadGame()
 		{
 			Global.Instance.gameLoaded = true;
 

@@ -339,6 +339,12 @@ namespace FairyGUI
 			_extensions[url] = type;
 		}
 
+		/// <summary>The bindings, URL to class (read by the tests).</summary>
+		internal static IEnumerable<KeyValuePair<string, Type>> extensions
+		{
+			get { return _extensions; }
+		}
+
 		internal static Type GetExtension(PackageItem item)
 		{
 			Type type;

@@ -1,24 +1,71 @@
 using System;
 using System.IO;
+using System.Linq;
+using EducationUI;
+using FairyGUI;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Points the game's save folder at a fresh temporary folder before the first boot of the tests.
+/// Boots the game the way the player does, each save in a fresh temporary folder.
 /// </summary>
 public static class GameFixture
 {
 	static GameFixture()
+	{
+		NewSave();
+	}
+
+	/// <summary>Points the game's save folder at a new, empty temporary folder.</summary>
+	public static void NewSave()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dir);
 	}
 
-	/// <summary>Boots the game the way the player does, with the save folder in place.</summary>
 	public static void Boot()
 	{
 		Player.Boot();
+	}
+
+	/// <summary>Boots and runs until the main scene has started and the loading window is gone.</summary>
+	public static EducationNode BootToMainScene()
+	{
+		Player.Boot();
+		for (int i = 0; i < 600 && (EducationNode.Instance == null || LoadingUp()); i++)
+			Engine.RunFrame();
+		Assert.NotNull(EducationNode.Instance);
+		Assert.False(LoadingUp());
+		return EducationNode.Instance;
+	}
+
+	/// <summary>A new save whose tutorials are complete, booted into the main scene.</summary>
+	public static EducationNode BootPastTutorials()
+	{
+		NewSave();
+		BootToMainScene();
+		DataHandler<GuideDataHandler>.Instance.TestCompleteAllGuide();
+		return BootToMainScene();
+	}
+
+	public static bool LoadingUp()
+	{
+		return GRoot.inst.GetChildren().OfType<LoadingWindow>().Any();
+	}
+
+	/// <summary>The object at a player PATH; fails when there is none.</summary>
+	public static GObject At(string path)
+	{
+		GObject obj = Harness.Find(path);
+		Assert.True(obj != null, "not found: " + path);
+		return obj;
+	}
+
+	public static T Window<T>() where T : Window
+	{
+		return GRoot.inst.GetChildren().OfType<T>().LastOrDefault();
 	}
 }

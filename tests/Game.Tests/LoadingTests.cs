@@ -8,10 +8,11 @@ public class LoadingTests
 	[Fact]
 	public void TheStartShowsTheLoadingWindowWithItsNode()
 	{
+		GameFixture.NewSave();
 		GameFixture.Boot();
 		Engine.RunFrame();
 
-		LoadingWindow window = GRoot.inst.GetChildren().OfType<LoadingWindow>().Single();
+		LoadingWindow window = GameFixture.Window<LoadingWindow>();
 		LoadingUI.LoadingNode node = Assert.IsType<LoadingUI.LoadingNode>(window.contentPane);
 		Assert.Equal(Application.version, node.adapterNode.versionLabel.text);
 	}

@@ -122,6 +122,11 @@ public abstract class AdModelData
 	public void PlayAdWithRewarded(bool rewarded)
 	{
 		status = AdsStatus.Init;
+		// A rewarded video watched to the end counts for the daily "watch videos" mission.
+		if (rewarded && playAdResultNotification == AdsNotification.PlayRewardAdResult && EducationUI.EducationNode.Instance != null)
+		{
+			EducationUI.EducationNode.Instance.mainData.statWatchAdsMission();
+		}
 		post(playAdResultNotification, rewarded);
 		if (OnPlayAdResult != null)
 		{

@@ -280,7 +280,7 @@ public class Boss : Unit
             parameters.multipleGold = this.bossData.stageBossConfig.RewardRate * this.mainData.chefGoldRewardRate;
             double gold = this.mainData.bossClaimRewardIdByParamters(this.bossData.bossConfig.RewardId, parameters);
             bNode.BossDropCoinAni(this.bossData.lastWave, gold);
-            this.mainData.stageData.changeNextBoss(true, true);
+            this.mainData.stageData.changeNextBoss(true, false);
             this.unitMgr.mainNode.mainData.statHealZombiesMission();
             GameSDK.ChannelManager.Instance.TrackingStageProgress(UserBaseDataHandler.Instance.GameBaseUserData.userId, this.mainData.stageData.stage, this.mainData.stageData.wave);
         }

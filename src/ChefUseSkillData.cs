@@ -267,15 +267,15 @@ public class ChefUseSkillData
     {
         // The lock-over event fires only when leaving Lock, not when an already running ability is
         // restarted.
-        if (status == ChefUseSkillStatus.Lock)
+        bool lockOver = status == ChefUseSkillStatus.Lock;
+        status = ChefUseSkillStatus.Unlock;
+        if (lockOver)
         {
             if (onChefUseSkillLockOverEvent != null)
             {
                 onChefUseSkillLockOverEvent(chefData);
             }
         }
-
-        status = ChefUseSkillStatus.Unlock;
 
         refreshRemainTime = 0;
         refreshTargetTime = 0;

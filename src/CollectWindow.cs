@@ -54,6 +54,7 @@ public class CollectWindow : PopupWindow<CollectMainNode>
 		base.OnInit();
 
 		_eventDatas = educationData.allEventDataList;
+		_newspaperDatas = DataHandler<NewspaperDataHandler>.Instance.newspaperDataList;
 
 		mainNode.adapterNode.mainNode.tabBtn1.text = Common.LocalizedStringForKey("COMMON");
 		mainNode.adapterNode.mainNode.tabBtn1.selectedTitle = Common.LocalizedStringForKey("COMMON");

@@ -120,6 +120,30 @@ public class EducationData
         updateStage(dt);
 
         updateFreeGemGift(dt);
+        updateNtpTime(dt);
+    }
+
+    float _ntpTimeDelay;
+
+    /// <summary>
+    /// Once a second, the turntable refill and the daily mission reset follow the server clock.
+    /// </summary>
+    void updateNtpTime(float dt)
+    {
+        _ntpTimeDelay += dt;
+        if (_ntpTimeDelay < 1)
+        {
+            return;
+        }
+        _ntpTimeDelay = 0;
+        if (turntableData.updateByNtpTime(NTPManger.Instance.time))
+        {
+            addCacheData("turntable");
+        }
+        if (missionGroup.updateByNtpTime(NTPManger.Instance.time))
+        {
+            saveMission();
+        }
     }
 
     public void lateUpdate(float dt)
@@ -709,14 +733,14 @@ public class EducationData
         }
         ChefDataHandler.Instance.unlockChef(data);
 
+        // A chef that has just been unlocked is selected straight away, which adds its skill
+        // bonuses.
+        selectChef(data, true);
+
         if (unlockChefEvent != null)
         {
             unlockChefEvent(data);
         }
-
-        // A chef that has just been unlocked is selected straight away, which adds its skill
-        // bonuses.
-        selectChef(data, true);
 
         ChannelManager.Instance.TrackingUnlockChef(DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId, data.id, currentMaxId);
         saveChef();
@@ -1040,6 +1064,13 @@ public class EducationData
     void updateChef(float dt)
     {
         updateMultipleUseSkillChef(dt);
+        foreach (var chef in chefDataList)
+        {
+            if (chef.updateByNtpTime(NTPManger.Instance.time))
+            {
+                saveChef();
+            }
+        }
 
         if (ChefData.ExtraUseSkillChefDatas.Count == 0)
         {

@@ -54,8 +54,34 @@ public class Global : MonoBehaviour
 	/// </summary>
 	public bool gameLoaded;
 
+	/// <summary>
+	/// Each frame moves the running guide's current step on (GuideStep.UpdateStatus).
+	/// </summary>
+	void Update()
+	{
+		if (gameLoaded)
+		{
+			DataHandler<GuideDataHandler>.Instance.UpdateGuideStepStatus();
+		}
+	}
+
+	/// <summary>
+	/// Going to the background stamps each restaurant's offline start; coming back counts the time
+	/// away, before the listeners check the popups (the offline reward among them).
+	/// </summary>
 	void OnApplicationFocus(bool focus)
 	{
+		if (gameLoaded)
+		{
+			if (focus)
+			{
+				DataHandler<EventDataHandler>.Instance.updateOfflineDuration();
+			}
+			else
+			{
+				DataHandler<EventDataHandler>.Instance.updateLastOfflineTime();
+			}
+		}
 		if (OnFocus != null)
 		{
 			OnFocus(focus);

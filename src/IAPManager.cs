@@ -8,10 +8,10 @@ using GameHTTP;
 namespace GamePurchasing
 {
 	/// <summary>
-	/// The game's side of Unity IAP. On first use it registers the shop's IAP products with the
-	/// store. It posts "PurchaseInitialized" when the store is ready, "PurchaseFailed" (source the
-	/// product, user info the PurchaseFailureReason) when a purchase fails, and sends a paid purchase
-	/// to the game server, whose answer it posts as "PurchaseResult" (source the HTTPRequest, whose
+	/// The game's side of Unity IAP. Awake registers the shop's IAP products with the store. It
+	/// posts "PurchaseInitialized" when the store is ready, "PurchaseFailed" (source the product,
+	/// user info the PurchaseFailureReason) when a purchase fails, and sends a paid purchase to the
+	/// game server, whose answer it posts as "PurchaseResult" (source the HTTPRequest, whose
 	/// userData is the shop product id; user info the HTTPMessage) for ShopDataHandler.
 	/// </summary>
 	public class IAPManager : SingletonData<IAPManager>, IStoreListener
@@ -24,7 +24,11 @@ namespace GamePurchasing
 		/// </summary>
 		public bool billingDisabled { get; private set; }
 
-		protected override void OnInit()
+		/// <summary>
+		/// Registers the shop's IAP products with the store. The loading screen calls it once the
+		/// configs are loaded, as the game's other SDKs are started there.
+		/// </summary>
+		public void Awake()
 		{
 			ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 			foreach (ShopProductConfig config in DataHandler<ShopDataHandler>.Instance.GetAllIAPProducts())

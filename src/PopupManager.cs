@@ -210,7 +210,16 @@ public class PopupManager : SingletonData<PopupManager>
 				{
 					return false;
 				}
-				ShowWindow(new InterstitialWindow(NewGetGourmetConfig, HasGetGourmetByAds, GourmetFree));
+				GourmetConfig gourmetConfig = NewGetGourmetConfig;
+				bool byAds = HasGetGourmetByAds;
+				InterstitialWindow interstitial = new InterstitialWindow(gourmetConfig, byAds, GourmetFree);
+				if (gourmetConfig.type == GourmetConfig.Reward)
+				{
+					// The banner claims every gourmet reward but the gold-plate dishes, which come
+					// onto the plates once it is gone.
+					interstitial.onRemovedFromStage.Add(() => EducationUI.EducationNode.Instance.mainData.claimGourmetReward(gourmetConfig, byAds));
+				}
+				ShowWindow(interstitial);
 				return true;
 			case PopupNodeOption.InterstitialTurntable:
 				if (InsertKeyCountList == null || InsertKeyCountList.Count == 0)

@@ -22,7 +22,8 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 
 	public PopupWindow()
 	{
-		windowAniType = WindowAniType.None;
+		// MergeFoodWindow sets nothing and relies on its NormalShowAnimation to enable its close button.
+		windowAniType = WindowAniType.Normal;
 		BackgroundAlpha = 0.8f;
 		HasBackgroundAlphaChannel = true;
 		HadPopupAni = true;

@@ -1,7 +1,6 @@
 /// <summary>
 /// Unit group numbers are the indexes of UnitManager's unit lists; ClassNames gives the class each
-/// group creates when no class name is passed. Index 5 is read by UnitManager.getFreeGemGift, so Max
-/// leaves room for it.
+/// group creates when no class name is passed.
 /// </summary>
 public class UnitGroup
 {

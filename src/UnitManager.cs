@@ -243,8 +243,8 @@ public class UnitManager
 
 	public FreeGemGift getFreeGemGift()
 	{
-		// Same lookup as getGourmet but on group index 5.
-		var units = _units [5].ToArray;
+		// Same lookup as getGourmet: every plate fill is in group index 3.
+		var units = _units [3].ToArray;
 		foreach (PlateFillUnit item in units) {
 			if (item.fillType == PlateFillType.FreeGemGift) {
 				return (FreeGemGift)item;

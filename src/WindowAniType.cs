@@ -1,5 +1,5 @@
 /// <summary>
-/// Show animation of a popup window. Windows that set nothing get None.
+/// Show animation of a popup window. Windows that set nothing get Normal.
 /// </summary>
 public enum WindowAniType
 {

@@ -12,11 +12,19 @@ namespace EducationUI
 
 		/// <summary>
 		/// Instance is set once the children are built, so bgNode is already bound when it is read.
+		/// The boss node's collect button (a view child that BossNode does not bind) opens the
+		/// collection book.
 		/// </summary>
 		public override void ConstructFromResource()
 		{
 			base.ConstructFromResource();
 			Instance = this;
+			mainNode.bossNode.GetChild("collectBtn").onClick.Add(collectBtnEvent);
+		}
+
+		private void collectBtnEvent()
+		{
+			PopupManager.Instance.ShowWindow(new CollectWindow());
 		}
 
 		public override void Dispose()

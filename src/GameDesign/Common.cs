@@ -210,7 +210,7 @@ public sealed class Common
 	 */
 	public static string	GetCurrentLanguage()
 	{
-		// The resolved language is saved and logged.
+		// The resolved language is saved, logged and returned.
 		string language = Common.StringFromUserDefaults(AppLanguage);
 
 		string sysLanguage = getCurrentSystemLanguage();
@@ -246,7 +246,7 @@ public sealed class Common
 		}
 		Common.Log("currentLanguage " + language);
 
-		return LanguageEN;
+		return language;
 	}
 	private static string	getCurrentSystemLanguage()
     {

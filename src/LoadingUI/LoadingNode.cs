@@ -51,6 +51,7 @@ namespace LoadingUI
 			NetworkLoadingUI.NetworkLoadingNode.Listen();
 
 			SingletonData<NotificationManager>.Instance.Awake();
+			SingletonData<GamePurchasing.IAPManager>.Instance.Awake();
 			GameSDK.ChannelManager.Instance.InitAppsflyer();
 			GameSDK.ChannelManager.Instance.InitStatSDK();
 			GameSDK.ChannelManager.Instance.InitOrActiviteAccountSDK();

@@ -74,9 +74,16 @@ namespace FairyGUI
 			}
 		}
 
+		// A tab button: a click selects this page of its parent's controller (from the view's
+		// "controller" and "page").
+		internal Controller relatedController;
+		internal string relatedPage;
+
 		// A click on a check or radio button changes its state before the click handlers run.
 		internal override void BeforeBubble(EventContext context)
 		{
+			if (context.type == "onClick" && relatedController != null)
+				relatedController.selectedPage = relatedPage;
 			if (context.type != "onClick" || mode == ButtonMode.Common)
 				return;
 			bool value = mode == ButtonMode.Check ? !_selected : true;
@@ -154,12 +161,58 @@ namespace FairyGUI
 	{
 	}
 
-	/// <summary>Setting selectedIndex by code does not fire onChanged (as in FairyGUI); Harness.Select does.</summary>
+	/// <summary>
+	/// Setting selectedIndex by code does not fire onChanged (as in FairyGUI); Harness.Select does. A
+	/// click opens the drop-down (the view's "dropdown" component, whose "list" gets one item per
+	/// entry) on the stage; a click on an item closes it, picks that entry and fires onChanged.
+	/// </summary>
 	public class GComboBox : GComponent
 	{
 		string[] _items = new string[0];
 		string[] _values = new string[0];
 		int _selectedIndex = -1;
+		GComponent _dropdown;
+		GList _list;
+
+		internal override void AfterBubble(EventContext context)
+		{
+			base.AfterBubble(context);
+			if (context.type != "onClick" || isDisposed || packageItem == null || packageItem.dropdown == null)
+				return;
+			if (_dropdown != null && _dropdown.parent != null)
+			{
+				_dropdown.RemoveFromParent();
+				return;
+			}
+			if (_dropdown == null)
+			{
+				_dropdown = (GComponent)UIPackage.CreateObjectFromURL(packageItem.dropdown);
+				_list = (GList)_dropdown.GetChild("list");
+				_list.onClickItem.Add(ClickItem);
+			}
+			_list.numItems = _items.Length;
+			for (int i = 0; i < _items.Length; i++)
+				_list.GetChildAt(i).text = _items[i];
+			GRoot.inst.AddChild(_dropdown);
+		}
+
+		void ClickItem(EventContext context)
+		{
+			int index = _list.GetChildIndex((GObject)context.data);
+			_dropdown.RemoveFromParent();
+			selectedIndex = index;
+			onChanged.Call();
+		}
+
+		public override void Dispose()
+		{
+			if (_dropdown != null)
+			{
+				_dropdown.Dispose();
+				_dropdown = null;
+			}
+			base.Dispose();
+		}
 
 		public EventListener onChanged { get { return GetListener("onChanged", true); } }
 

@@ -21,6 +21,8 @@ namespace FairyGUI
 		public int height;
 		/// <summary>Button mode (Common, Check, Radio), or null.</summary>
 		public string mode;
+		/// <summary>A combo box's drop-down component URL, or null.</summary>
+		internal string dropdown;
 		internal JsonElement view;
 	}
 
@@ -87,6 +89,7 @@ namespace FairyGUI
 					item.width = (int)Num(c, "width", 100);
 					item.height = (int)Num(c, "height", 100);
 					item.mode = Str(c, "mode");
+					item.dropdown = Str(c, "dropdown");
 					item.view = c;
 					pkg._itemsById[item.id] = item;
 					pkg._itemsByName[item.name] = item;
@@ -220,11 +223,14 @@ namespace FairyGUI
 		{
 			JsonElement view = item.view;
 			JsonElement list;
+			List<KeyValuePair<GButton, JsonElement>> tabs = new List<KeyValuePair<GButton, JsonElement>>();
 			if (view.TryGetProperty("children", out list))
 			{
 				foreach (JsonElement def in list.EnumerateArray())
 				{
 					GObject child = CreateChild(def, item);
+					if (child is GButton && Str(def, "controller") != null)
+						tabs.Add(new KeyValuePair<GButton, JsonElement>((GButton)child, def));
 					string childName = Str(def, "name");
 					if (childName != null)
 						child.name = childName;
@@ -260,6 +266,11 @@ namespace FairyGUI
 					c.parent = com;
 					com._controllers.Add(c);
 				}
+			}
+			foreach (KeyValuePair<GButton, JsonElement> tab in tabs)
+			{
+				tab.Key.relatedController = com.GetController(Str(tab.Value, "controller"));
+				tab.Key.relatedPage = Str(tab.Value, "page");
 			}
 			if (view.TryGetProperty("transitions", out list))
 			{

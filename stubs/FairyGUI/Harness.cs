@@ -41,14 +41,35 @@ namespace FairyGUI
 		}
 
 		/// <summary>
+		/// Where a finger put on the target lands: the target itself, or, when it or a parent is not
+		/// touchable, the parent of the outermost one that is not (the touch falls through to what lies
+		/// under it). Null when the target or a parent is hidden or disposed.
+		/// </summary>
+		public static GObject TouchTarget(GObject target)
+		{
+			if (target == null || target.isDisposed)
+				return null;
+			GObject landing = target;
+			for (GObject obj = target; obj != null; obj = obj.parent)
+			{
+				if (!obj.visible || obj.isDisposed)
+					return null;
+				if (!obj.touchable)
+					landing = obj.parent;
+			}
+			return landing;
+		}
+
+		/// <summary>
 		/// A tap: onTouchBegin, onTouchEnd, then onClick, each bubbling (capture callbacks from the root
 		/// down first; StopPropagation stops the rest). A click that reaches a list item also fires the
 		/// list's onClickItem; a check/radio button changes selected and fires onChanged.
-		/// Does nothing on a disposed object.
+		/// The tap lands where TouchTarget says.
 		/// </summary>
 		public static void Click(GObject target)
 		{
-			if (target == null || target.isDisposed)
+			target = TouchTarget(target);
+			if (target == null)
 				return;
 			InputEvent input = At(target.LocalToGlobal(target.size / 2));
 			target.BubbleEvent("onTouchBegin", null, input);
@@ -66,7 +87,8 @@ namespace FairyGUI
 		/// </summary>
 		public static void Drag(GObject target, float stageX, float stageY)
 		{
-			if (target == null || target.isDisposed)
+			target = TouchTarget(target);
+			if (target == null)
 				return;
 			Vector2 stagePoint = new Vector2(stageX, stageY);
 			target.BubbleEvent("onTouchBegin", null, At(target.LocalToGlobal(target.size / 2)));

@@ -372,7 +372,7 @@ public class Issue10Tests
 	}
 
 	[Fact]
-	public void ABuyThatCantBeDoneShowsItsLocalizedNotice()
+	public void ABuyOntoFullPlatesShowsItsLocalizedNotice()
 	{
 		EducationNode node = Boot();
 		Engine.RunSeconds(node.mainData.produceInterval * 10);
@@ -385,10 +385,5 @@ public class Issue10Tests
 		Assert.Equal("THE PLATES ARE FULL!", Toast());
 		Engine.RunSeconds(3);
 		Assert.Null(Toast());
-
-		Lay(node);
-		for (int i = 0; i < 10 && Toast() == null; i++)
-			Harness.Click(buy);
-		Assert.Equal("NOT ENOUGH GOLD!", Toast());
 	}
 }

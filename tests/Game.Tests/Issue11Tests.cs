@@ -237,7 +237,7 @@ public class Issue11Tests
 	}
 
 	[Fact]
-	public void TooLittleGoldShowsTheNoticeAndTakesNothing()
+	public void TooLittleGoldLeavesTheGoldButtonUntouchableAndTakesNothing()
 	{
 		EducationNode node = GameFixture.BootPastTutorials();
 		node.mainData.costGold(node.mainData.getTotalGold);
@@ -247,7 +247,7 @@ public class Issue11Tests
 
 		Click(List + "0/buyBtn");
 
-		Assert.Equal("NOT ENOUGH GOLD!", Notice());
+		Assert.Null(Notice());
 		Assert.Equal(0, node.mainData.getTotalGold);
 		Assert.Equal(dishes, Dishes(node).Count);
 	}

@@ -64,6 +64,28 @@ public static class GameFixture
 		return obj;
 	}
 
+	/// <summary>Runs frames until done holds or the seconds pass; with what, fails when it never held.</summary>
+	public static void RunUntil(Func<bool> done, float seconds, string what = null)
+	{
+		for (int i = 0; i < seconds * 60 && !done(); i++)
+			Engine.RunFrame();
+		if (what != null)
+			Assert.True(done(), "timed out waiting for " + what);
+	}
+
+	/// <summary>The stage point at the centre of an object.</summary>
+	public static Vector2 Centre(GObject obj)
+	{
+		return obj.LocalToGlobal(obj.size / 2);
+	}
+
+	/// <summary>The text of the newest notice toast, or null.</summary>
+	public static string Notice()
+	{
+		EducationUI.NoticeInformationNode notice = GRoot.inst.GetChildren().OfType<EducationUI.NoticeInformationNode>().LastOrDefault();
+		return notice != null ? notice.infoNode.titleLabel.text : null;
+	}
+
 	public static T Window<T>() where T : Window
 	{
 		return GRoot.inst.GetChildren().OfType<T>().LastOrDefault();

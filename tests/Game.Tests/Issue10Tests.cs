@@ -4,6 +4,7 @@ using EducationUI;
 using FairyGUI;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// Issue 10: dishes on the table (tap, production, lids, drag, new-dish reveal, exp, level, unlocks,
@@ -26,17 +27,6 @@ public class Issue10Tests
 	static Plate[] OpenPlates(EducationNode node)
 	{
 		return node.unitMgr.plates.Cast<Plate>().Where(p => p.plateStatus == PlateStatus.Unlock).ToArray();
-	}
-
-	static Vector2 Centre(GObject obj)
-	{
-		return obj.LocalToGlobal(obj.size / 2);
-	}
-
-	static void RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.RunFrame();
 	}
 
 	/// <summary>Clears the board and puts, on the first open plates, opened dishes of the given ids.</summary>
@@ -365,12 +355,6 @@ public class Issue10Tests
 		Assert.Equal(1, StatDataHandler.Instance.popupRateWindowCount);
 	}
 
-	static string Toast()
-	{
-		NoticeInformationNode n = GRoot.inst.GetChildren().OfType<NoticeInformationNode>().LastOrDefault();
-		return n == null ? null : n.infoNode.titleLabel.text;
-	}
-
 	[Fact]
 	public void ABuyOntoFullPlatesShowsItsLocalizedNotice()
 	{
@@ -382,8 +366,8 @@ public class Issue10Tests
 		GObject buy = GameFixture.At("ShopWindow/ShopMainNode/adapterNode/mainNode/list/0/buyBtn");
 
 		Harness.Click(buy);
-		Assert.Equal("THE PLATES ARE FULL!", Toast());
+		Assert.Equal("THE PLATES ARE FULL!", Notice());
 		Engine.RunSeconds(3);
-		Assert.Null(Toast());
+		Assert.Null(Notice());
 	}
 }

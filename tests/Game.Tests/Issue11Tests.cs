@@ -8,6 +8,7 @@ using ShopUI;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// The shop: buying dishes with gold, gems or an ad, the upgrade offer, the gem store and the extra
@@ -81,12 +82,6 @@ public class Issue11Tests
 	static void Click(string path)
 	{
 		Harness.Click(GameFixture.At(path));
-	}
-
-	static string Notice()
-	{
-		NoticeInformationNode notice = GRoot.inst.GetChildren().OfType<NoticeInformationNode>().LastOrDefault();
-		return notice != null ? notice.infoNode.titleLabel.text : null;
 	}
 
 	[Fact]

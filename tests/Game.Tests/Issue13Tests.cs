@@ -7,6 +7,7 @@ using StageSwitchUI;
 using UnityEngine;
 using WorldMapUI;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// Issue 13: bosses, stages and areas (waves, the fight button, the time limit, rewards, area change,
@@ -41,13 +42,6 @@ public class Issue13Tests
 	}
 
 	/// <summary>Runs frames until the condition holds; fails after the given seconds.</summary>
-	static void RunUntil(Func<bool> done, float seconds, string what)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.RunFrame();
-		Assert.True(done(), "timed out waiting for " + what);
-	}
-
 	/// <summary>Heals the boss the way a dish does once it can be healed, and lets the heal play out.</summary>
 	static void HealBoss(EducationNode node)
 	{

@@ -5,6 +5,7 @@ using EducationUI;
 using FairyGUI;
 using UnityEngine;
 using Xunit;
+using static GameFixture;
 
 /// <summary>
 /// Issue 14: visitors and rewards (gourmet offers, the free gem gift, the interstitial banner, the
@@ -16,22 +17,10 @@ public class Issue14Tests
 	const string Offer = "GastronomeWindow/GastronomeMainNode/adapterNode/";
 
 	/// <summary>Runs frames until the condition holds; fails after the given seconds.</summary>
-	static void RunUntil(Func<bool> done, float seconds, string what)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++)
-			Engine.RunFrame();
-		Assert.True(done(), "timed out waiting for " + what);
-	}
-
 	static Food[] Foods(EducationNode node)
 	{
 		return node.unitMgr.foods.OfType<Food>().Where(f => !f.deleteLater && f.plate != null
 			&& f.foodStatus == FoodStatus.Stay).ToArray();
-	}
-
-	static Vector2 Centre(GObject obj)
-	{
-		return obj.LocalToGlobal(obj.size / 2);
 	}
 
 	/// <summary>

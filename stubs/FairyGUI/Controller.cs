@@ -1,6 +1,7 @@
 // Stand-in for FairyGUI's Controller (FairyGUI is not to be had here). selectedIndex and selectedPage
 // are kept as a pair; an unknown page name (or index) set by the game is appended, since the views may
-// not list every page. Setting a different value fires onChanged.
+// not list every page. Setting a different value applies the display gears of the parent's children,
+// then fires onChanged.
 using System.Collections.Generic;
 
 namespace FairyGUI
@@ -38,7 +39,20 @@ namespace FairyGUI
 				if (_selectedIndex == value)
 					return;
 				_selectedIndex = value;
+				ApplyDisplayGears();
 				onChanged.Call();
+			}
+		}
+
+		/// <summary>Shows the parent's children whose display gear lists the selected page, and hides the others that it rules.</summary>
+		internal void ApplyDisplayGears()
+		{
+			if (parent == null)
+				return;
+			foreach (GObject child in parent._children)
+			{
+				if (child._gearController == this)
+					child._gearHidden = !child._gearPages.Contains(selectedPage);
 			}
 		}
 

@@ -34,6 +34,11 @@ namespace FairyGUI
 
 		internal PackageItem _packageItem;
 
+		// Display gear: shown only while its controller (one of the parent's) is on one of these pages.
+		internal Controller _gearController;
+		internal List<string> _gearPages;
+		internal bool _gearHidden;
+
 		public GObject()
 		{
 			id = "_n" + (_nextId++);
@@ -147,6 +152,8 @@ namespace FairyGUI
 
 		// State
 		public bool visible { get { return _visible; } set { _visible = value; } }
+		/// <summary>Visible and not hidden by its display gear: on screen, if its parents are.</summary>
+		internal bool displayed { get { return _visible && !_gearHidden; } }
 		public bool touchable { get { return _touchable; } set { _touchable = value; } }
 		public bool grayed { get { return _grayed; } set { _grayed = value; } }
 		public bool enabled

@@ -10,9 +10,9 @@ namespace FairyGUI
 	public static class Harness
 	{
 		/// <summary>
-		/// The object at PATH: child names from GRoot joined by '/'. A number is a child index (in a
-		/// list, the item index). A name not found in a Window is also looked up in its contentPane.
-		/// Null if not found.
+		/// The object at PATH: child names from GRoot joined by '/'. A number N is the Nth child that
+		/// Show prints (in a list, the Nth item), counting from 0. A name not found in a Window is also
+		/// looked up in its contentPane. Null if not found.
 		/// </summary>
 		public static GObject Find(string path)
 		{
@@ -26,7 +26,10 @@ namespace FairyGUI
 					return null;
 				int index;
 				if (int.TryParse(segment, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
-					current = index >= 0 && index < com.numChildren ? com.GetChildAt(index) : null;
+				{
+					List<GObject> shown = com._children.FindAll(c => c.displayed);
+					current = index >= 0 && index < shown.Count ? shown[index] : null;
+				}
 				else
 				{
 					current = com.GetChild(segment);
@@ -41,30 +44,66 @@ namespace FairyGUI
 		}
 
 		/// <summary>
-		/// Where a finger put on the target lands: the target itself, or, when it or a parent is not
-		/// touchable, the parent of the outermost one that is not (the touch falls through to what lies
-		/// under it). Null when the target or a parent is hidden or disposed.
+		/// Where a finger put on the target lands. Null when the target or a parent is hidden or
+		/// disposed, or when a modal window lies over it. When the target or a parent is not touchable,
+		/// the touch falls through to the topmost touchable object under the target's centre that the
+		/// outermost untouchable one covers in its parent, or else to that parent.
 		/// </summary>
 		public static GObject TouchTarget(GObject target)
 		{
 			if (target == null || target.isDisposed)
 				return null;
-			GObject landing = target;
+			GObject untouchable = null;
+			GObject top = target;
 			for (GObject obj = target; obj != null; obj = obj.parent)
 			{
-				if (!obj.visible || obj.isDisposed)
+				if (!obj.displayed || obj.isDisposed)
 					return null;
 				if (!obj.touchable)
-					landing = obj.parent;
+					untouchable = obj;
+				if (obj.parent != null)
+					top = obj;
 			}
-			return landing;
+			GRoot stage = top.parent as GRoot;
+			GGraph modalLayer = stage != null ? stage.modalLayer : null;
+			if (modalLayer != null && modalLayer.parent == stage && stage.GetChildIndex(modalLayer) > stage.GetChildIndex(top))
+				return null;
+			if (untouchable == null)
+				return target;
+			Vector2 point = target.LocalToGlobal(target.size / 2);
+			GComponent under = untouchable.parent;
+			for (int i = under.GetChildIndex(untouchable) - 1; i >= 0; i--)
+			{
+				GObject hit = HitTest(under.GetChildAt(i), point);
+				if (hit != null)
+					return hit;
+			}
+			return under;
+		}
+
+		// The topmost shown, touchable object at the stage point in obj or its children, or null.
+		static GObject HitTest(GObject obj, Vector2 point)
+		{
+			if (!obj.displayed || !obj.touchable)
+				return null;
+			Vector2 local = obj.GlobalToLocal(point);
+			if (local.x < 0 || local.y < 0 || local.x > obj.width || local.y > obj.height)
+				return null;
+			GComponent com = obj as GComponent;
+			for (int i = com != null ? com.numChildren - 1 : -1; i >= 0; i--)
+			{
+				GObject hit = HitTest(com.GetChildAt(i), point);
+				if (hit != null)
+					return hit;
+			}
+			return obj;
 		}
 
 		/// <summary>
 		/// A tap: onTouchBegin, onTouchEnd, then onClick, each bubbling (capture callbacks from the root
 		/// down first; StopPropagation stops the rest). A click that reaches a list item also fires the
 		/// list's onClickItem; a check/radio button changes selected and fires onChanged.
-		/// The tap lands where TouchTarget says.
+		/// The tap lands where TouchTarget says; nothing happens when it lands nowhere.
 		/// </summary>
 		public static void Click(GObject target)
 		{
@@ -83,13 +122,19 @@ namespace FairyGUI
 
 		/// <summary>
 		/// Touch down on the target, then, if it is draggable, onDragStart, a move that brings its centre
-		/// to the stage point (stageX, stageY), onDragMove and onDragEnd; then touch up.
+		/// to the stage point (stageX, stageY), onDragMove and onDragEnd; then touch up. The object dragged
+		/// is the nearest draggable one that the touch reaches: where it lands (TouchTarget) or a parent.
 		/// </summary>
 		public static void Drag(GObject target, float stageX, float stageY)
 		{
 			target = TouchTarget(target);
 			if (target == null)
 				return;
+			for (GObject obj = target; obj != null && !target.draggable; obj = obj.parent)
+			{
+				if (obj.draggable)
+					target = obj;
+			}
 			Vector2 stagePoint = new Vector2(stageX, stageY);
 			target.BubbleEvent("onTouchBegin", null, At(target.LocalToGlobal(target.size / 2)));
 			if (target.draggable && !target.isDisposed)
@@ -130,19 +175,20 @@ namespace FairyGUI
 
 		/// <summary>
 		/// The visible tree under root (GRoot when null), one object a line, indented two spaces a level:
-		/// name [Type] "text" controller=page x,y wxh. List items are named by their index.
+		/// name [Type] "text" controller=page x,y wxh. List items are named by their number, which is
+		/// the number that stands for them in a PATH.
 		/// </summary>
 		public static string Show(GObject root)
 		{
 			StringBuilder sb = new StringBuilder();
-			Write(sb, root ?? GRoot.inst, null, 0);
+			root = root ?? GRoot.inst;
+			if (root.displayed)
+				Write(sb, root, null, 0);
 			return sb.ToString();
 		}
 
 		static void Write(StringBuilder sb, GObject obj, string nameOverride, int depth)
 		{
-			if (!obj.visible)
-				return;
 			sb.Append(' ', depth * 2);
 			sb.Append(nameOverride ?? obj.name);
 			sb.Append(" [").Append(obj.GetType().Name).Append(']');
@@ -160,9 +206,9 @@ namespace FairyGUI
 			sb.Append('\n');
 			if (com != null)
 			{
-				bool isList = com is GList;
-				for (int i = 0; i < com.numChildren; i++)
-					Write(sb, com.GetChildAt(i), isList ? i.ToString() : null, depth + 1);
+				List<GObject> shown = com._children.FindAll(c => c.displayed);
+				for (int i = 0; i < shown.Count; i++)
+					Write(sb, shown[i], com is GList ? i.ToString() : null, depth + 1);
 			}
 		}
 

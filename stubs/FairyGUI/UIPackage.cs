@@ -1,6 +1,8 @@
 // Stand-in for FairyGUI's UIPackage, PackageItem and UIObjectFactory (FairyGUI is not to be had here).
 // A package is a JSON view file, <app folder>/Resources/<assetPath>.json, that lists the package's
-// components: id, name, base type, size, controllers, transitions and children (see
+// components: id, name, base type, size, controllers, transitions and children, a child with its
+// display gear ("gearDisplay": {"controller": name, "pages": [...]}) where it has one; a component
+// that takes no touch has "touchable": false (see
 // /work/shared/DESIGN.md "Views"). CreateObject instantiates the class bound by UIObjectFactory for the
 // item's URL (or the base type), then calls ConstructFromResource.
 using System;
@@ -201,6 +203,9 @@ namespace FairyGUI
 				obj.SetSize(item.width, item.height);
 			obj.initWidth = item.width;
 			obj.initHeight = item.height;
+			JsonElement touchable;
+			if (item.view.TryGetProperty("touchable", out touchable))
+				obj.touchable = touchable.GetBoolean();
 			return obj;
 		}
 
@@ -224,6 +229,7 @@ namespace FairyGUI
 			JsonElement view = item.view;
 			JsonElement list;
 			List<KeyValuePair<GButton, JsonElement>> tabs = new List<KeyValuePair<GButton, JsonElement>>();
+			List<KeyValuePair<GObject, JsonElement>> gears = new List<KeyValuePair<GObject, JsonElement>>();
 			if (view.TryGetProperty("children", out list))
 			{
 				foreach (JsonElement def in list.EnumerateArray())
@@ -231,6 +237,9 @@ namespace FairyGUI
 					GObject child = CreateChild(def, item);
 					if (child is GButton && Str(def, "controller") != null)
 						tabs.Add(new KeyValuePair<GButton, JsonElement>((GButton)child, def));
+					JsonElement gear;
+					if (def.TryGetProperty("gearDisplay", out gear))
+						gears.Add(new KeyValuePair<GObject, JsonElement>(child, gear));
 					string childName = Str(def, "name");
 					if (childName != null)
 						child.name = childName;
@@ -272,6 +281,18 @@ namespace FairyGUI
 				tab.Key.relatedController = com.GetController(Str(tab.Value, "controller"));
 				tab.Key.relatedPage = Str(tab.Value, "page");
 			}
+			foreach (KeyValuePair<GObject, JsonElement> gear in gears)
+			{
+				Controller c = com.GetController(Str(gear.Value, "controller"));
+				if (c == null)
+					throw new InvalidOperationException("FairyGUI: the display gear of '" + gear.Key.name + "' in " + item.owner.name + "/" + item.name + " names no controller of it");
+				gear.Key._gearController = c;
+				gear.Key._gearPages = new List<string>();
+				foreach (JsonElement p in gear.Value.GetProperty("pages").EnumerateArray())
+					gear.Key._gearPages.Add(p.GetString());
+			}
+			foreach (Controller c in com._controllers)
+				c.ApplyDisplayGears();
 			if (view.TryGetProperty("transitions", out list))
 			{
 				foreach (JsonElement def in list.EnumerateArray())

@@ -86,6 +86,13 @@ public static class GameFixture
 		return notice != null ? notice.infoNode.titleLabel.text : null;
 	}
 
+	/// <summary>Closes every popup window that is up, at once, as its close button would.</summary>
+	public static void ClosePopups()
+	{
+		foreach (IPopupWindow win in GRoot.inst.GetChildren().OfType<IPopupWindow>().ToList())
+			win.CloseAndDispose();
+	}
+
 	public static T Window<T>() where T : Window
 	{
 		return GRoot.inst.GetChildren().OfType<T>().LastOrDefault();

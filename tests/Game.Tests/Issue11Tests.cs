@@ -41,6 +41,7 @@ public class Issue11Tests
 			Vector2 centre = target.LocalToGlobal(target.size / 2);
 			Harness.Drag(pair[0].node, centre.x, centre.y);
 			Engine.RunSeconds(1);
+			GameFixture.ClosePopups();
 		}
 		Assert.Equal(dish, node.mainData.currentMaxId);
 		EmptyPlates(node);
@@ -281,23 +282,25 @@ public class Issue11Tests
 		node.mainData.costGem(node.mainData.getTotalGem);
 		int plates = node.mainData.currentPlateCount;
 
-		// The extra plate slot: its window stays open under the store.
+		// The extra plate slot: its window stays open under the store, which a close takes away.
 		Click(Board + "plateNode" + (plates + 1) + "/addBtn");
 		Click("UnlockSlotWindow/UnlockSlotMainNode/adapterNode/mainNode/unlockBtn");
 		Assert.NotNull(GameFixture.Window<ShopProductWindow>());
 		Assert.NotNull(GameFixture.Window<UnlockSlotWindow>());
 		Assert.Equal(plates, node.mainData.currentPlateCount);
+		GameFixture.ClosePopups();
 
 		// The shop's gem buy (dish 3, three below the highest).
 		OpenShop();
 		Click(List + "2/gemBtn");
-		Assert.Equal(2, GRoot.inst.GetChildren().OfType<ShopProductWindow>().Count());
+		Assert.Single(GRoot.inst.GetChildren().OfType<ShopProductWindow>());
 		Assert.Equal(0, Dishes(node, 3));
+		GameFixture.Window<ShopProductWindow>().CloseAndDispose();
 
 		// The upgrade offer's gem button.
 		Click(List + "1/buyBtn");
 		Click(Upgrade + "gemBtn");
-		Assert.Equal(3, GRoot.inst.GetChildren().OfType<ShopProductWindow>().Count());
+		Assert.Single(GRoot.inst.GetChildren().OfType<ShopProductWindow>());
 		Assert.Equal("offer", GameFixture.Window<AdUpgradeFoodWindow>().mainNode.adapterNode.status.selectedPage);
 		Assert.Equal(0, Dishes(node, 5));
 		Assert.Equal(0, node.mainData.getTotalGem);

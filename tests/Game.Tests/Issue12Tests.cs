@@ -52,6 +52,7 @@ public class Issue12Tests
 		for (int i = 0; i < 8; i++)
 			node.mainData.unlockChef();
 		Engine.RunSeconds(1);
+		GameFixture.ClosePopups();
 		return node;
 	}
 
@@ -239,6 +240,7 @@ public class Issue12Tests
 				Engine.RunFrame();
 			if (id == 3)
 			{
+				GameFixture.ClosePopups();
 				for (int i = 0; i < Chef(node, 3).tapAttack.count; i++)
 					Harness.Click(node.tableNode.tapBtn);
 			}

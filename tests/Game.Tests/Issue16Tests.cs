@@ -72,6 +72,21 @@ public class Issue16Tests
 	}
 
 	[Fact]
+	public void TheSettingWindowTakesTheTapsMeantForTheTableUnderIt()
+	{
+		EducationNode node = GameFixture.BootPastTutorials();
+		node.mainData.addExp(100);	// level 3 opens the missions, which count the taps
+		MissionData taps = node.mainData.missionDatas.First(m => m.config.type == 2);
+		int before = taps.currentCount;
+		OpenSettings();
+
+		for (int i = 0; i < 5; i++)
+			Harness.Click(GameFixture.At("EducationAdapterNode/mainNode/tableNode/tapBtn"));
+
+		Assert.Equal(before, taps.currentCount);
+	}
+
+	[Fact]
 	public void LanguageComboReloadsTheSceneWithTheNewTexts()
 	{
 		EducationNode before = GameFixture.BootPastTutorials();
@@ -135,6 +150,7 @@ public class Issue16Tests
 			Harness.Click(GameFixture.At(Setting + "restireBtn"));
 			Engine.RunSeconds(1);
 			Assert.Equal("YOU HAVE NO SUBSCRIPTION.", GameFixture.Window<SimpleAlertWindow>().mainNode.adapterNode.contentNode.contentLabel.text);
+			GameFixture.Window<SimpleAlertWindow>().CloseAndDispose();
 			Harness.Click(GameFixture.At(Setting + "cancelSubscriptionBtn"));
 			Harness.Click(GameFixture.At(Setting + "supportBtn"));
 		});

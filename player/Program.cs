@@ -7,7 +7,7 @@ using UnityEngine;
 
 /// <summary>
 /// The start: does the Unity player's part. It holds the build settings, loads scene 0, runs frames of
-/// simulated time and takes the commands wait, click, drag, show and quit from standard input.
+/// simulated time and takes the commands wait, click, drag, type, show and quit from standard input.
 /// </summary>
 public static class Player
 {
@@ -66,6 +66,7 @@ public static class Player
 				break;
 			case "click":
 			case "drag":
+			case "type":
 			case "show":
 				GObject target = args.Length > 1 ? Harness.Find(args[1]) : GRoot.inst;
 				if (target == null)
@@ -77,6 +78,15 @@ public static class Player
 					Harness.Click(target);
 				else if (args[0] == "drag")
 					Harness.Drag(target, float.Parse(args[2], CultureInfo.InvariantCulture), float.Parse(args[3], CultureInfo.InvariantCulture));
+				else if (args[0] == "type")
+				{
+					// TEXT is the rest of the line after PATH, spaces and all; none types an empty text.
+					string[] parts = line.Trim().Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+					if (target is GTextInput)
+						Harness.Input((GTextInput)target, parts.Length > 2 ? parts[2] : string.Empty);
+					else
+						output.WriteLine("not a text input: " + args[1]);
+				}
 				else
 					output.Write(Harness.Show(target));
 				Engine.RunFrame();

@@ -4,8 +4,7 @@ namespace GameSDK
 {
 	/// <summary>
 	/// The channel SDK facade: account, pay and analytics. ChannelManagerImpl is the only channel;
-	/// Instance makes it on first use (nothing in the game starts the SDKs, so isStatSDKStarted stays
-	/// false and the tracking calls return at once unless something calls InitStatSDK).
+	/// Instance makes it on first use. LoadingUI.LoadingNode starts the SDKs when the game loads.
 	/// </summary>
 	public abstract class ChannelManager
 	{

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
+using Facebook.Unity;
 
 /// <summary>
-/// Facebook sign-in and friends. No Facebook sign-in is to be had here: activating only logs, a
-/// login fails (LoginFailEvent) and the friend list stays empty.
+/// Facebook sign-in and friends, over the Facebook SDK. A login that ends without a sign-in raises
+/// LoginFailEvent.
 /// </summary>
 public sealed class FacebookManager : DataHandler<FacebookManager>
 {
@@ -23,13 +23,24 @@ public sealed class FacebookManager : DataHandler<FacebookManager>
 
 	public void InitOrActivate()
 	{
-		Debug.Log("FacebookManager InitOrActivate: no Facebook here");
+		if (FB.IsInitialized)
+		{
+			FB.ActivateApp();
+		}
+		else
+		{
+			FB.Init(FB.ActivateApp);
+		}
 	}
 
 	public void Login(bool publish)
 	{
-		Debug.Log("FacebookManager Login: no Facebook here");
-		if (LoginFailEvent != null)
+		FB.LogInWithReadPermissions(new List<string> { "public_profile", "user_friends" }, OnLoginResult);
+	}
+
+	private void OnLoginResult(ILoginResult result)
+	{
+		if (!FB.IsLoggedIn && LoginFailEvent != null)
 		{
 			LoginFailEvent();
 		}

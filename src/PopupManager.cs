@@ -28,7 +28,7 @@ public class PopupManager : SingletonData<PopupManager>
 	public List<ObjectKeyCount> InsertKeyCountList;
 
 	/// <summary>
-	/// The event that the EventUnlockNode popup announces.
+	/// EducationNode sets it when an event unlocks; nothing reads it.
 	/// </summary>
 	public int UnlcokEventId;
 
@@ -230,10 +230,6 @@ public class PopupManager : SingletonData<PopupManager>
 				return true;
 			case PopupNodeOption.BuyShopNode:
 				ShowWindow(new ShopWindow(ShopMenuType.Food));
-				return true;
-			case PopupNodeOption.EventUnlockNode:
-				ShowWindow(new CommonUI.SimpleAlertWindow(Common.LocalizedStringForKey("New Restaurant"),
-					Common.LocalizedStringForKey("A new restaurant is unlocked!")));
 				return true;
 		}
 		return false;

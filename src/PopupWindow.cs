@@ -27,9 +27,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		BackgroundAlpha = 0.8f;
 		HasBackgroundAlphaChannel = true;
 		HadPopupAni = true;
-		CanAppQuit = true;
 		ClosePopupTriggerGuide = true;
-		DoShowAnimationTime = 0.25f;
 
 		onAddedToStage.Add(AddedToStageEvent);
 		onRemovedFromStage.Add(RemovedFromStageEvent);
@@ -86,27 +84,15 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 	/// </summary>
 	public bool HadPopupAni { get; set; }
 
-	/// <summary>
-	/// Length of the show animation, as the window last set it.
-	/// </summary>
-	public float DoShowAnimationTime { get; set; }
-
 	public bool OnShowWindow { get; private set; }
 
 	/// <summary>
-	/// The back key may close the app while this window is on top.
+	/// The windows set these; nothing here reads them.
 	/// </summary>
-	public bool CanAppQuit { get; set; }
-
-	/// <summary>
-	/// The back key does nothing while this window is on top.
-	/// </summary>
-	public bool ProhibitAppQuit { get; set; }
-
-	/// <summary>
-	/// Keeps the top resource bar over the dimmed layer.
-	/// </summary>
-	public bool CanShowTopResource { get; set; }
+	public float DoShowAnimationTime { set { } }
+	public bool CanAppQuit { set { } }
+	public bool ProhibitAppQuit { set { } }
+	public bool CanShowTopResource { set { } }
 
 	/// <summary>
 	/// Closing posts PopupWindowOnHideNotification, which the guide triggers check.
@@ -216,7 +202,6 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 	/// </summary>
 	protected virtual void NormalShowAnimation(TweenCallback callback)
 	{
-		DoShowAnimationTime = 0.25f;
 		contentPane.SetPivot(0.5f, 0.5f);
 		contentPane.scale = new Vector2(PopScale, PopScale);
 		Sequence sequence = contentPane.CreateSequence();

@@ -1,8 +1,9 @@
 using System;
+using Facebook.Unity;
 
 /// <summary>
-/// The account: a user id made on the first run and kept, and the restaurant name. No social
-/// sign-in is to be had here, so Facebook is never bound.
+/// The account: a user id made on the first run and kept, and the restaurant name. Facebook is bound
+/// while the Facebook SDK is logged in.
 /// </summary>
 public sealed class UserBaseDataHandler : DataHandler<UserBaseDataHandler>
 {
@@ -43,7 +44,7 @@ public sealed class UserBaseDataHandler : DataHandler<UserBaseDataHandler>
 
 	public bool CheckFacebookBindSocial()
 	{
-		return false;
+		return FB.IsLoggedIn;
 	}
 
 	public override void RemoveDelegate()

@@ -162,9 +162,10 @@ namespace FairyGUI
 			box.onChanged.Call();
 		}
 
-		/// <summary>Types TEXT into the input: sets text, fires onChanged, onSubmit, then drops the focus (onFocusOut).</summary>
+		/// <summary>Types TEXT into the input: focuses it, sets text, fires onChanged, onSubmit, then drops the focus (onFocusOut).</summary>
 		public static void Input(GTextInput input, string text)
 		{
+			input.RequestFocus();
 			input.text = text;
 			input.onChanged.Call();
 			input.onSubmit.Call();

@@ -9,16 +9,7 @@ namespace UTNotifications
 {
 	public class ReceivedNotification
 	{
-		public readonly string title;
-		public readonly string text;
 		public readonly int id;
-
-		public ReceivedNotification(string title, string text, int id)
-		{
-			this.title = title;
-			this.text = text;
-			this.id = id;
-		}
 	}
 
 	/// <summary>Only the stand-in has this: a notification that is scheduled.</summary>

@@ -6,11 +6,6 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject
 	{
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			throw new NotSupportedException("AndroidJavaObject " + className + ": not on Android");
-		}
-
 		protected AndroidJavaObject() { }
 
 		public T Call<T>(string methodName, params object[] args) { throw new NotSupportedException(); }

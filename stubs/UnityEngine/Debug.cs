@@ -17,11 +17,7 @@ namespace UnityEngine
 		public static void Log(object message) { if (enabled) Write("", message); }
 		public static void LogFormat(string format, params object[] args) { if (enabled) Write("", string.Format(format, args)); }
 		public static void LogWarning(object message) { if (enabled) Write("warning: ", message); }
-		public static void LogWarningFormat(string format, params object[] args) { if (enabled) Write("warning: ", string.Format(format, args)); }
 		public static void LogError(object message) { Write("error: ", message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write("error: ", string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write("exception: ", exception); }
-		public static void Assert(bool condition) { if (!condition) Write("assert: ", "failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) Write("assert: ", message); }
 	}
 }

@@ -51,11 +51,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return o != null;
-		}
-
 		public override bool Equals(object other)
 		{
 			return other is Object && this == (Object)other;
@@ -89,17 +84,7 @@ namespace UnityEngine
 			return original;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Instantiate<Object>(original);
-		}
-
 		public static void Destroy(Object obj)
-		{
-			DestroyImmediate(obj);
-		}
-
-		public static void Destroy(Object obj, float t)
 		{
 			DestroyImmediate(obj);
 		}
@@ -135,16 +120,6 @@ namespace UnityEngine
 			if (go != null)
 				go.dontDestroyOnLoad = true;
 		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (Object o in _all)
-			{
-				if (o is T && !o.destroyed)
-					return (T)o;
-			}
-			return null;
-		}
 	}
 
 	public class GameObject : Object
@@ -153,8 +128,6 @@ namespace UnityEngine
 		internal bool dontDestroyOnLoad;
 		internal Scene scene;
 		bool _active = true;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -180,12 +153,8 @@ namespace UnityEngine
 			return list;
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return GetComponent<Transform>(); } }
-		public bool activeSelf { get { return _active; } }
 		public bool activeInHierarchy { get { return _active; } }
-		public string tag { get; set; }
-		public int layer { get; set; }
 
 		public void SetActive(bool value)
 		{
@@ -232,70 +201,26 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in All())
-			{
-				if (go.name == name)
-					return go;
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
 		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
-		}
 	}
 
 	public class Transform : Component
 	{
-		Transform _parent;
-		readonly List<Transform> _children = new List<Transform>();
-
-		public Vector3 position { get; set; }
-		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
-		public Vector3 eulerAngles { get; set; }
-		public Vector3 localEulerAngles { get; set; }
-		public int childCount { get { return _children.Count; } }
 
-		public Transform parent
-		{
-			get { return _parent; }
-			set { SetParent(value); }
-		}
-
+		// Nothing reads the hierarchy here.
 		public void SetParent(Transform p)
 		{
-			if (_parent != null)
-				_parent._children.Remove(this);
-			_parent = p;
-			if (p != null)
-				p._children.Add(this);
-		}
-
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			SetParent(p);
-		}
-
-		public Transform GetChild(int index)
-		{
-			return _children[index];
 		}
 	}
 
@@ -351,10 +276,5 @@ namespace UnityEngine
 		}
 
 		public void StopAllCoroutines() { }
-
-		public void Invoke(string methodName, float time)
-		{
-			SendMessageIfAny(methodName);
-		}
 	}
 }

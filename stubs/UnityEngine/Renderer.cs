@@ -5,7 +5,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingOrder { get; set; }
 	}
 
 	public class MeshRenderer : Renderer

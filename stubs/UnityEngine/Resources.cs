@@ -36,11 +36,6 @@ namespace UnityEngine
 		// In the order a file is looked for when several share a name.
 		static readonly string[] Extensions = { ".bytes", ".json", ".xml", ".txt", ".prefab" };
 
-		public static Object Load(string path)
-		{
-			return Load<Object>(path);
-		}
-
 		public static T Load<T>(string path) where T : Object
 		{
 			string file = Find(path);

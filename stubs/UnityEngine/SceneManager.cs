@@ -9,8 +9,7 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode
 	{
-		Single = 0,
-		Additive = 1
+		Single = 0
 	}
 
 	public struct Scene
@@ -19,7 +18,6 @@ namespace UnityEngine.SceneManagement
 
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
-		public bool isLoaded { get { return handle != 0; } }
 		public bool IsValid() { return handle != 0; }
 	}
 
@@ -34,8 +32,6 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		public static event Action<Scene> sceneUnloaded;
 		public static event Action<Scene, Scene> activeSceneChanged;
-
-		public static int sceneCountInBuildSettings { get { return buildSettings.Count; } }
 
 		public static Scene GetActiveScene()
 		{
@@ -56,9 +52,6 @@ namespace UnityEngine.SceneManagement
 				throw new ArgumentException("Scene index " + sceneBuildIndex + " is not in the build settings");
 			_pending = sceneBuildIndex;
 		}
-
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
-		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(sceneBuildIndex); }
 
 		internal static void ResetState()
 		{

@@ -1,6 +1,7 @@
 // Stand-in plumbing for the phone SDKs' asynchronous answers (the SDKs are not to be had here): the
-// MoPub, Unity IAP and GameHTTP stand-ins answer a call after the calling code has returned, at the
-// SDK tick of the frame loop (right after FairyGUI's Timers), as the real SDKs answer later.
+// MoPub, Unity IAP, Facebook and GameHTTP stand-ins answer a call after the calling code has
+// returned, at the SDK tick of the frame loop (right after FairyGUI's Timers), as the real SDKs
+// answer later.
 using System;
 using System.Collections.Generic;
 

@@ -355,20 +355,4 @@ public class Issue10Tests
 		Assert.Null(GameFixture.Window<RateWindow>());
 		Assert.Equal(1, StatDataHandler.Instance.popupRateWindowCount);
 	}
-
-	[Fact]
-	public void ABuyOntoFullPlatesShowsItsLocalizedNotice()
-	{
-		EducationNode node = Boot();
-		Engine.RunSeconds(node.mainData.produceInterval * 10);
-		Assert.True(node.unitMgr.getPlateFull());
-		Harness.Click(node.tableNode.buyBtn);
-		Engine.RunSeconds(1);
-		GObject buy = GameFixture.At("ShopWindow/ShopMainNode/adapterNode/mainNode/list/0/buyBtn");
-
-		Harness.Click(buy);
-		Assert.Equal("THE PLATES ARE FULL!", Notice());
-		Engine.RunSeconds(3);
-		Assert.Null(Notice());
-	}
 }

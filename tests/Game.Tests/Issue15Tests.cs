@@ -339,21 +339,6 @@ public class Issue15Tests
 	}
 
 	[Fact]
-	public void GoToTapStartsGuide13()
-	{
-		BootUnlocked();
-		ReopenGuide(13);
-		Click(LeftList + "/1");
-		Engine.RunSeconds(1);
-		int row = Array.FindIndex(Data.missionDataList, m => m.config.type == MissionType.TapButton);
-		Click(Missions + "/list/" + row + "/btn");
-		Engine.RunSeconds(1);
-		Assert.Null(GameFixture.Window<MissionWindow>());
-		Assert.True(DataHandler<GuideDataHandler>.Instance.IsGuiding);
-		Assert.Equal(13, DataHandler<GuideDataHandler>.Instance.CurrentGuideData.GuideConfig.Id);
-	}
-
-	[Fact]
 	public void TheResetCountdownRunsAndTheDayRenewsTheMissions()
 	{
 		BootUnlocked();

@@ -34,6 +34,11 @@ public class Issue16TutorialTests
 		get { return Layer.visible && Layer.npcDialogNode.visible ? Layer.npcDialogNode.npcTextNode.npcLabel.text : null; }
 	}
 
+	static GTextInput NameInput
+	{
+		get { return Layer.npcDialogNode.npcTextNode.inputLabel; }
+	}
+
 	static IPopupWindow Win(string name)
 	{
 		return SingletonData<PopupManager>.Instance.GetWindow(name);
@@ -72,10 +77,15 @@ public class Issue16TutorialTests
 		EducationNode node = GameFixture.BootToMainScene();
 		Engine.RunSeconds(3);
 		Assert.Equal("Guide1GuideStep1", Step);
-		Assert.Contains("WELCOME", DialogText);
+		Assert.Contains("HELLO", DialogText);
 		// Until guide 1 ends, the HUD is hidden.
 		Assert.False(node.tableNode.tapBtn.visible);
 		Assert.False(node.bossNode.settingBtn.visible);
+		TapMask();
+		Assert.Equal("NPCDialogueInputStep", Step);
+		Harness.Input(NameInput, "Bob's Diner");
+		Engine.RunSeconds(1);
+		Assert.Contains("WELCOME, CHEF Bob's Diner!", DialogText);
 		TapMask();
 		Assert.Contains("KITCHEN GOING", DialogText);
 		TapMask();
@@ -120,6 +130,29 @@ public class Issue16TutorialTests
 	}
 
 	[Fact]
+	public void Guide1_AsksForTheRestaurantsName_RefusesABadWord_AndGreetsTheChefByAGoodOne()
+	{
+		GameFixture.NewSave();
+		GameFixture.BootToMainScene();
+		Engine.RunSeconds(3);
+		TapMask();
+		Assert.Equal("NPCDialogueInputStep", Step);
+		GameBaseUserData user = DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData;
+
+		Harness.Input(NameInput, "damn diner");
+		Assert.Equal(Common.LocalizedStringForKey("ServerErrorKey5"), GameFixture.Notice());
+		Engine.RunSeconds(1);
+		Assert.Equal(string.Empty, user.restaurantName);
+		Assert.Equal("NPCDialogueInputStep", Step);
+		Assert.Contains("WHAT IS YOUR RESTAURANT CALLED", Layer.npcDialogNode.npcTextNode.inputNpcLabel.text);
+
+		Harness.Input(NameInput, "Bob's Diner");
+		Engine.RunSeconds(1);
+		Assert.Equal("Bob's Diner", user.restaurantName);
+		Assert.StartsWith("WELCOME, CHEF Bob's Diner!", DialogText);
+	}
+
+	[Fact]
 	public void CompletedGuide1_StaysCompletedAcrossStarts()
 	{
 		PlayGuide1();
@@ -139,6 +172,9 @@ public class Issue16TutorialTests
 		GameFixture.NewSave();
 		EducationNode node = GameFixture.BootToMainScene();
 		Engine.RunSeconds(3);
+		TapMask();
+		Harness.Input(NameInput, "Bob's Diner");
+		Engine.RunSeconds(1);
 		TapMask();
 		TapMask();
 		Engine.RunSeconds(1);

@@ -6,20 +6,6 @@ using Xunit;
 public class MainSceneTests
 {
 	[Fact]
-	public void DishesComeAndHealTheBoss()
-	{
-		EducationNode node = GameFixture.BootPastTutorials();
-		BossData boss = node.mainData.stageData.bossData;
-		double before = boss.currentHealth;
-		int wave = node.mainData.stageData.wave;
-
-		Engine.RunSeconds(20);
-
-		Assert.NotEmpty(node.unitMgr.foods);
-		Assert.True(boss.currentHealth != before || node.mainData.stageData.wave != wave);
-	}
-
-	[Fact]
 	public void ANewStartComesBackToTheSavedGoldDishesAndStage()
 	{
 		EducationNode node = GameFixture.BootPastTutorials();

@@ -27,20 +27,17 @@ namespace UnityEngine.Purchasing
 		PurchasingUnavailable,
 		ProductUnavailable,
 		UserCancelled,
-		PaymentDeclined,
-		Unknown
+		PaymentDeclined
 	}
 
 	public enum InitializationFailureReason
 	{
-		PurchasingUnavailable,
-		NoProductsAvailable
+		PurchasingUnavailable
 	}
 
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 
 	public enum Result
@@ -92,7 +89,6 @@ namespace UnityEngine.Purchasing
 		public bool availableToPurchase { get { return true; } }
 		public string transactionID { get; internal set; }
 		public string receipt { get; internal set; }
-		public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
 	}
 
 	public class ProductCollection
@@ -135,8 +131,6 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
-		void ConfirmPendingPurchase(Product product);
 	}
 
 	public interface IStoreExtension
@@ -231,13 +225,6 @@ namespace UnityEngine.Purchasing
 				}
 			});
 		}
-
-		public void InitiatePurchase(string productId)
-		{
-			InitiatePurchase(products.WithID(productId));
-		}
-
-		public void ConfirmPendingPurchase(Product product) { }
 
 		public T GetExtension<T>() where T : IStoreExtension
 		{

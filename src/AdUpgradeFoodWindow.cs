@@ -16,7 +16,7 @@ public class AdUpgradeFoodWindow : PopupWindow<AdUpgradeFoodUI.AdUpgradeFoodMain
     private int _upgradeId;
 
     /// <summary>
-    /// Set once an ad is requested so closing the window skips the fallback plain purchase.
+    /// Set once an ad is requested or the gems are paid, so closing skips the fallback plain purchase.
     /// </summary>
     private bool _isPlayAd = false;
 
@@ -105,6 +105,7 @@ public class AdUpgradeFoodWindow : PopupWindow<AdUpgradeFoodUI.AdUpgradeFoodMain
         // code is not OK.
         EducationUI.EducationNode.Instance.mainData.costGem(DataHandler<AdsDataHandler>
             .Instance.UpgradeCostKeyCount.Count);
+        _isPlayAd = true;
         var errorCode = EducationUI.EducationNode.Instance.UpgradeBuyFood(_buyFoodId, _upgradeId);
         EducationUI.EducationNode.Instance.showNoticeInformationNodeByErrorCode(errorCode);
         if (errorCode == ServerErrorCode.OK)

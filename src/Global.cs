@@ -66,8 +66,9 @@ public class Global : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Going to the background stamps each restaurant's offline start; coming back counts the time
-	/// away, before the listeners check the popups (the offline reward among them).
+	/// Going to the background stamps each restaurant's offline start and keeps the game clock's
+	/// offset; coming back counts the time away, before the listeners check the popups (the offline
+	/// reward among them).
 	/// </summary>
 	void OnApplicationFocus(bool focus)
 	{
@@ -80,6 +81,7 @@ public class Global : MonoBehaviour
 			else
 			{
 				DataHandler<EventDataHandler>.Instance.updateLastOfflineTime();
+				NTPManger.Instance.SaveOffset();
 			}
 		}
 		if (OnFocus != null)

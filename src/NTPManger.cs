@@ -1,13 +1,18 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// The trusted clock, in seconds since the Unix epoch. No time server is to be had: the local clock
-/// is taken once, when the clock is first asked for after a boot, as the server time, and it then
-/// moves with Time.realtimeSinceStartup (simulated time).
+/// The trusted clock, in seconds since the Unix epoch. No time server is to be had: the local clock,
+/// taken once when the clock is first asked for after a boot, plus the saved offset of the game's
+/// clock over it, is the server time, and it then moves with Time.realtimeSinceStartup (simulated
+/// time). SaveOffset keeps that offset when the app goes to the background, so that the clock goes on
+/// from one start to the next and the time away is the local clock's time between them.
 /// </summary>
 public class NTPManger
 {
+	const string OffsetKey = "NTPMangerOffset";
+
 	static NTPManger _instance;
 
 	readonly double _startTime;
@@ -32,8 +37,13 @@ public class NTPManger
 
 	NTPManger()
 	{
-		_startTime = (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds;
+		_startTime = (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds + double.Parse(PlayerPrefs.GetString(OffsetKey, "0"), CultureInfo.InvariantCulture);
 		_startRealtime = Time.realtimeSinceStartup;
+	}
+
+	public void SaveOffset()
+	{
+		PlayerPrefs.SetString(OffsetKey, (doubleTime - (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds).ToString(CultureInfo.InvariantCulture));
 	}
 
 	public double doubleTime

@@ -25,6 +25,7 @@ public class OfflineRewardWindow : PopupWindow<OfflineRewardMainNode>
 	public override void Dispose()
 	{
 		NotificationCenter.Default.RemoveRegister("PlayRewardAdResult", this);
+		NotificationCenter.Default.RemoveRegister("AgainRequestRewardSuccess", this);
 		_uiSource.RemovePackage();
 		base.Dispose();
 	}
@@ -45,6 +46,12 @@ public class OfflineRewardWindow : PopupWindow<OfflineRewardMainNode>
 		node.tripleBtn.onClick.Add(TripleBtnEvent);
 
 		NotificationCenter.Default.Register("PlayRewardAdResult", this, PlayAdResult);
+		NotificationCenter.Default.Register("AgainRequestRewardSuccess", this, AgainRequestRewardSuccess);
+	}
+
+	private void AgainRequestRewardSuccess(NotificationMessage msg)
+	{
+		TripleBtnEvent();
 	}
 
 	private void DoubleBtnEvent()

@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// The rate-us prompt (queued by EducationNode.checkPopupRate as PopupNodeOption.RateShow). A star
-/// picks the rating; the rate button and the close button close the prompt.
+/// picks the rating; the rate button opens the game's store page, to rate it there, and closes the
+/// prompt, as the close button does.
 /// </summary>
 public class RateWindow : PopupWindow<RateMainNode>
 {
@@ -37,6 +38,7 @@ public class RateWindow : PopupWindow<RateMainNode>
 			int count = i + 1;
 			stars[i].onClick.Add(() => selectStars(count));
 		}
+		node.titleLabel.text = Common.LocalizedStringForKey("Rate Us");
 		node.rateBtn.onClick.Add(rateEvent);
 		selectStars(5);
 	}
@@ -55,6 +57,7 @@ public class RateWindow : PopupWindow<RateMainNode>
 	private void rateEvent()
 	{
 		Debug.Log("RateWindow rated " + _stars + " stars");
+		Application.OpenURL("https://play.google.com/store/apps/details?id=" + Application.identifier);
 		CloseBtnEvent();
 	}
 }

@@ -11,14 +11,15 @@ namespace EducationUI
 		public static EducationAdapterNode Instance { get; private set; }
 
 		/// <summary>
-		/// Instance is set once the children are built, so bgNode is already bound when it is read.
-		/// The boss node's collect button (a view child that BossNode does not bind) opens the
-		/// collection book.
+		/// Instance is set and bgNode bound only once the children are built, after the main node's start
+		/// tried to show the area background, so the background is shown again here. The boss node's
+		/// collect button (a view child that BossNode does not bind) opens the collection book.
 		/// </summary>
 		public override void ConstructFromResource()
 		{
 			base.ConstructFromResource();
 			Instance = this;
+			mainNode.lateUpdateAreaUI();
 			mainNode.bossNode.GetChild("collectBtn").onClick.Add(collectBtnEvent);
 		}
 

@@ -55,6 +55,7 @@ namespace LoadingUI
 			GameSDK.ChannelManager.Instance.InitAppsflyer();
 			GameSDK.ChannelManager.Instance.InitStatSDK();
 			GameSDK.ChannelManager.Instance.InitOrActiviteAccountSDK();
+			SingletonData<RewardAdsManager>.Instance.ScheduleRequestVideoAd();
 
 			Global.Instance.UpdateLoadingNodeView();
 			Global.Instance.LoadNewScene(SceneName.EatingScene);

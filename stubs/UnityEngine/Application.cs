@@ -15,6 +15,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string version { get { return "1.0.0"; } }
+		public static string identifier { get { return "com.brinefen.mergegarden"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 

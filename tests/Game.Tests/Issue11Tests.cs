@@ -233,6 +233,26 @@ public class Issue11Tests
 	}
 
 	[Fact]
+	public void ClosingTheOfferAfterAGemUpgradeLeavesTheUpgradedDishAndTakesNoGold()
+	{
+		EducationNode node = Boot(6);
+		node.mainData.addGold(1000);
+		OpenShop();
+		Click(List + "1/buyBtn");
+		Click(Upgrade + "gemBtn");
+		Assert.Equal("result", GameFixture.Window<AdUpgradeFoodWindow>().mainNode.adapterNode.status.selectedPage);
+		double gold = node.mainData.getTotalGold;
+
+		Click(Upgrade + "closeButton");
+
+		Assert.Equal(gold, node.mainData.getTotalGold);
+		Assert.Equal(1, Dishes(node, 5));
+		Assert.Equal(0, Dishes(node, 2));
+		Engine.RunSeconds(1);
+		Assert.Null(GameFixture.Window<AdUpgradeFoodWindow>());
+	}
+
+	[Fact]
 	public void TooLittleGoldLeavesTheGoldButtonUntouchableAndTakesNothing()
 	{
 		EducationNode node = GameFixture.BootPastTutorials();

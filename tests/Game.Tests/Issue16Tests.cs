@@ -257,6 +257,21 @@ public class Issue16Tests
 	}
 
 	[Fact]
+	public void TheClockGoesOnFromOneStartToTheNext()
+	{
+		Play();
+		Engine.RunSeconds(600);
+		Engine.SetFocus(false);
+		int stamp = DataHandler<EventDataHandler>.Instance.getEventData("main").lastOfflineTime;
+
+		GameFixture.BootToMainScene();
+		Assert.InRange(NTPManger.Instance.time - stamp, 0, 30);
+		Assert.True(DataHandler<EventDataHandler>.Instance.getEventData("main").offlineDuration >= 0);
+		Engine.RunSeconds(1);
+		Assert.Null(GameFixture.Window<OfflineRewardWindow>());
+	}
+
+	[Fact]
 	public void CollectionBookClaimsADishRewardOnceAndShowsTheAwards()
 	{
 		EducationNode node = GameFixture.BootPastTutorials();

@@ -269,9 +269,27 @@ public class Issue11Tests
 	}
 
 	[Fact]
+	public void ALockedDishsRowHidesItsBuyButtonsSoATapTakesNothing()
+	{
+		EducationNode node = GameFixture.BootPastTutorials();
+		node.mainData.addGold(100000);
+		OpenShop();
+		int dishes = Dishes(node).Count;
+		double gold = node.mainData.getTotalGold;
+		Assert.Equal("lock", Cell(11).btnStatus.selectedPage);
+
+		Click(List + "11/buyBtn");
+		Click(List + "11/gemBtn");
+
+		Assert.Equal(gold, node.mainData.getTotalGold);
+		Assert.Equal(dishes, Dishes(node).Count);
+		Assert.DoesNotContain("buyBtn", Harness.Show(Cell(11)));
+	}
+
+	[Fact]
 	public void AFullTableShowsTheNoticeAndTakesNothing()
 	{
-		EducationNode node = Boot(4);
+		EducationNode node = Boot(5);
 		while (!node.unitMgr.getPlateFull())
 		{
 			node.unitMgr.createFoodByReward(1);

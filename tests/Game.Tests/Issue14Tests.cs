@@ -138,7 +138,12 @@ public class Issue14Tests
 	[Fact]
 	public void OnceTheFreeVisitIsUsedAnAdOrGemsPayForTheOffer()
 	{
-		EducationNode node = BootWithDish(3, () => DataHandler<GourmetDataHandler>.Instance.freeCount = 1);
+		EducationNode node = BootWithDish(3, () =>
+		{
+			DataHandler<GourmetDataHandler>.Instance.freeCount = 1;
+			// Gems pay for an offer from the gourmet config's stage on (the gem button's page); this save is at stage 1.
+			typeof(GourmetConfigGather).GetProperty("stage").SetValue(DataHandler<GourmetDataHandler>.Instance.gourmetConfig, 1);
+		});
 
 		// First visitor, gold plates: the ad is watched to the end.
 		Assert.NotNull(OpenNextGourmet(node));

@@ -390,6 +390,11 @@ public class Issue15Tests
 		while (Data.userData.userLevel < 3)
 			Merge(1);
 		Click("EducationAdapterNode/mainNode/tableNode/chefBtn");
+		// The extract button hires him first: an unhired chef's window has no skill button.
+		Click("ChefWindow/adapterNode/mainNode/listNode/list/0");
+		Engine.RunSeconds(3);
+		Click("ChefExtractWindow/adapterNode/closeButton");
+		Engine.RunSeconds(1);
 		Click("ChefWindow/adapterNode/mainNode/listNode/list/1/iconNode");
 		Click("ChefUpgradeWindow/adapterNode/mainNode/activateBtn");
 		ChefData chef = Data.chefDataList.First();

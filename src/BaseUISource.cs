@@ -30,12 +30,6 @@ public class BaseUISource : IUISource
 		}
 	}
 
-	public string fileName
-	{
-		get { return _packages.Count > 0 ? _packages[0] : null; }
-		set { }
-	}
-
 	public bool loaded
 	{
 		get { return _loaded; }
@@ -56,10 +50,6 @@ public class BaseUISource : IUISource
 		}
 		_loaded = true;
 		callback();
-	}
-
-	public void Cancel()
-	{
 	}
 
 	public void RemovePackage()

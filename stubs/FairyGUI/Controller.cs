@@ -25,8 +25,6 @@ namespace FairyGUI
 
 		public EventListener onChanged { get { return GetListener("onChanged", true); } }
 
-		public int pageCount { get { return _pages.Count; } }
-
 		public int selectedIndex
 		{
 			get { return _selectedIndex; }

@@ -11,15 +11,13 @@ namespace FairyGUI
 	{
 		None,
 		Both,
-		Height,
-		Shrink
+		Height
 	}
 
 	public enum ButtonMode
 	{
 		Common,
-		Check,
-		Radio
+		Check
 	}
 
 	public class GButton : GComponent
@@ -29,7 +27,6 @@ namespace FairyGUI
 
 		string _title;
 		string _selectedTitle;
-		string _icon;
 		bool _selected;
 		GObject _titleObject;
 		Controller _buttonController;
@@ -50,15 +47,12 @@ namespace FairyGUI
 
 		public string selectedTitle
 		{
-			get { return _selectedTitle; }
 			set
 			{
 				_selectedTitle = value;
 				UpdateTitle();
 			}
 		}
-
-		public override string icon { get { return _icon; } set { _icon = value; } }
 
 		public bool selected
 		{
@@ -79,7 +73,7 @@ namespace FairyGUI
 		internal Controller relatedController;
 		internal string relatedPage;
 
-		// A click on a check or radio button changes its state before the click handlers run.
+		// A click on a check button changes its state before the click handlers run.
 		internal override void BeforeBubble(EventContext context)
 		{
 			if (context.type == "onClick" && relatedController != null)
@@ -112,7 +106,6 @@ namespace FairyGUI
 	public class GLabel : GComponent
 	{
 		string _title;
-		string _icon;
 		GObject _titleObject;
 
 		public string title
@@ -127,7 +120,6 @@ namespace FairyGUI
 		}
 
 		public override string text { get { return title; } set { title = value; } }
-		public override string icon { get { return _icon; } set { _icon = value; } }
 
 		public override void ConstructFromXML(XML xml)
 		{
@@ -141,9 +133,8 @@ namespace FairyGUI
 		double _max = 100;
 		double _value;
 
-		public double min { get; set; }
 		public double max { get { return _max; } set { _max = value; } }
-		public double value { get { return _value; } set { _value = value; } }
+		public double value { set { _value = value; } }
 
 		public GTweener TweenValue(double value, float duration)
 		{
@@ -162,7 +153,7 @@ namespace FairyGUI
 	}
 
 	/// <summary>
-	/// Setting selectedIndex by code does not fire onChanged (as in FairyGUI); Harness.Select does. A
+	/// Setting selectedIndex by code does not fire onChanged (as in FairyGUI). A
 	/// click opens the drop-down (the view's "dropdown" component, whose "list" gets one item per
 	/// entry) on the stage; a click on an item closes it, picks that entry and fires onChanged.
 	/// </summary>
@@ -218,7 +209,6 @@ namespace FairyGUI
 
 		public string[] items
 		{
-			get { return _items; }
 			set
 			{
 				_items = value ?? new string[0];
@@ -229,18 +219,16 @@ namespace FairyGUI
 			}
 		}
 
-		public string[] values { get { return _values; } set { _values = value ?? new string[0]; } }
+		public string[] values { set { _values = value ?? new string[0]; } }
 
 		public int selectedIndex
 		{
-			get { return _selectedIndex; }
 			set { _selectedIndex = (value >= 0 && value < _items.Length) ? value : -1; }
 		}
 
 		public string value
 		{
 			get { return (_selectedIndex >= 0 && _selectedIndex < _values.Length) ? _values[_selectedIndex] : null; }
-			set { selectedIndex = Array.IndexOf(_values, value); }
 		}
 
 		public override string text
@@ -290,7 +278,6 @@ namespace FairyGUI
 	public class GLoader : GObject
 	{
 		public string url { get; set; }
-		public override string icon { get { return url; } set { url = value; } }
 	}
 
 	public class GImage : GObject

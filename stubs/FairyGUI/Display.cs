@@ -69,7 +69,6 @@ namespace FairyGUI
 		}
 
 		public EventListener onTouchBegin { get { return GetListener("onTouchBegin", true); } }
-		public EventListener onTouchEnd { get { return GetListener("onTouchEnd", true); } }
 	}
 
 	public class NGraphics
@@ -119,16 +118,6 @@ namespace FairyGUI
 
 		GComponent _ui;
 
-		public GComponent ui
-		{
-			get
-			{
-				if (_ui == null)
-					CreateUI();
-				return _ui;
-			}
-		}
-
 		public void CreateUI()
 		{
 			if (_ui != null)
@@ -151,33 +140,16 @@ namespace FairyGUI
 		}
 	}
 
-	/// <summary>Shows the text field's text one character per Print call; Print returns false when done.</summary>
+	/// <summary>The game never makes one (NPCGuideStep only checks the one it has for null), so nothing is typed.</summary>
 	public class TypingEffect
 	{
-		readonly GTextField _textField;
-		readonly string _text;
-		int _printIndex;
-
-		public TypingEffect(GTextField textField)
-		{
-			_textField = textField;
-			_text = textField.text ?? string.Empty;
-			_textField.text = string.Empty;
-		}
-
 		public bool Print()
 		{
-			if (_printIndex >= _text.Length)
-				return false;
-			_printIndex++;
-			_textField.text = _text.Substring(0, _printIndex);
-			return true;
+			return false;
 		}
 
 		public void Cancel()
 		{
-			_printIndex = _text.Length;
-			_textField.text = _text;
 		}
 	}
 }

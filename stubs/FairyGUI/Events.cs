@@ -1,30 +1,19 @@
-// Stand-in for FairyGUI's events: EventDispatcher, EventListener, EventContext, InputEvent and the
+// Stand-in for FairyGUI's events: EventDispatcher, EventListener, EventContext and the
 // callback delegates (FairyGUI is not to be had here). Touch and click events bubble: the capture
 // callbacks run from the root down to the target, then the target's callbacks, then the parents'.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace FairyGUI
 {
 	public delegate void EventCallback0();
 	public delegate void EventCallback1(EventContext context);
 
-	public class InputEvent
-	{
-		public float x;
-		public float y;
-
-		public Vector2 position { get { return new Vector2(x, y); } }
-	}
-
 	public class EventContext
 	{
 		public EventDispatcher sender { get; internal set; }
-		public object initiator { get; internal set; }
 		public string type;
 		public object data;
-		public InputEvent inputEvent { get; internal set; }
 
 		internal bool _stopsPropagation;
 		internal bool _defaultPrevented;
@@ -32,11 +21,6 @@ namespace FairyGUI
 		public void StopPropagation()
 		{
 			_stopsPropagation = true;
-		}
-
-		public void PreventDefault()
-		{
-			_defaultPrevented = true;
 		}
 
 		public bool isDefaultPrevented { get { return _defaultPrevented; } }
@@ -63,16 +47,11 @@ namespace FairyGUI
 			return listener;
 		}
 
-		internal void ClearListeners()
-		{
-			_listeners = null;
-		}
-
 		/// <summary>The chain used for bubbling: this object, then its parents up to the root.</summary>
 		internal virtual EventDispatcher bubbleParent { get { return null; } }
 
 		/// <summary>Capture callbacks from the root down to this object, then normal callbacks back up.</summary>
-		internal EventContext BubbleEvent(string type, object data, InputEvent input)
+		internal EventContext BubbleEvent(string type, object data)
 		{
 			List<EventDispatcher> chain = new List<EventDispatcher>();
 			for (EventDispatcher d = this; d != null; d = d.bubbleParent)
@@ -80,8 +59,6 @@ namespace FairyGUI
 			EventContext context = new EventContext();
 			context.type = type;
 			context.data = data;
-			context.initiator = this;
-			context.inputEvent = input ?? new InputEvent();
 			for (int i = chain.Count - 1; i >= 0; i--)
 			{
 				EventListener l = chain[i].GetListener(type, false);
@@ -111,8 +88,6 @@ namespace FairyGUI
 			EventContext context = new EventContext();
 			context.type = type;
 			context.data = data;
-			context.initiator = this;
-			context.inputEvent = new InputEvent();
 			EventListener l = GetListener(type, false);
 			if (l != null)
 			{
@@ -135,8 +110,6 @@ namespace FairyGUI
 			_owner = owner;
 			_type = type;
 		}
-
-		public bool isEmpty { get { return _callbacks.Count == 0 && _captures.Count == 0; } }
 
 		public void Add(EventCallback0 callback)
 		{
@@ -169,12 +142,6 @@ namespace FairyGUI
 		public void RemoveCapture(EventCallback1 callback)
 		{
 			_captures.Remove(callback);
-		}
-
-		public void Clear()
-		{
-			_callbacks.Clear();
-			_captures.Clear();
 		}
 
 		/// <summary>Runs this listener's callbacks only (no bubbling).</summary>

@@ -56,11 +56,6 @@ namespace FairyGUI
 			return child;
 		}
 
-		public GObject RemoveChildAt(int index)
-		{
-			return RemoveChildAt(index, false);
-		}
-
 		public virtual GObject RemoveChildAt(int index, bool dispose)
 		{
 			GObject child = _children[index];
@@ -72,19 +67,6 @@ namespace FairyGUI
 			if (dispose)
 				child.Dispose();
 			return child;
-		}
-
-		public void RemoveChildren()
-		{
-			RemoveChildren(0, -1, false);
-		}
-
-		public void RemoveChildren(int beginIndex, int endIndex, bool dispose)
-		{
-			if (endIndex < 0 || endIndex >= _children.Count)
-				endIndex = _children.Count - 1;
-			for (int i = beginIndex; i <= endIndex; i++)
-				RemoveChildAt(beginIndex, dispose);
 		}
 
 		public GObject GetChildAt(int index)

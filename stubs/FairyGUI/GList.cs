@@ -48,7 +48,6 @@ namespace FairyGUI
 
 		public string defaultItem
 		{
-			get { return _defaultItem; }
 			set { _defaultItem = UIPackage.NormalizeURL(value); }
 		}
 

@@ -8,8 +8,6 @@ namespace FairyGUI
 {
 	public class GObject : EventDispatcher
 	{
-		static int _nextId;
-
 		public string name = string.Empty;
 		public object data;
 		public int initWidth;
@@ -41,7 +39,6 @@ namespace FairyGUI
 
 		public GObject()
 		{
-			id = "_n" + (_nextId++);
 			displayObject = CreateDisplayObject();
 			displayObject.gOwner = this;
 		}
@@ -51,7 +48,6 @@ namespace FairyGUI
 			return new DisplayObject();
 		}
 
-		public string id { get; private set; }
 		public GComponent parent { get; internal set; }
 		public DisplayObject displayObject { get; private set; }
 		public PackageItem packageItem { get { return _packageItem; } set { _packageItem = value; } }
@@ -84,7 +80,6 @@ namespace FairyGUI
 		public float x { get { return _x; } set { SetXY(value, _y); } }
 		public float y { get { return _y; } set { SetXY(_x, value); } }
 		public Vector2 xy { get { return new Vector2(_x, _y); } set { SetXY(value.x, value.y); } }
-		public Vector3 position { get { return new Vector3(_x, _y, 0); } set { SetXY(value.x, value.y); } }
 
 		public void SetXY(float xv, float yv)
 		{
@@ -120,8 +115,8 @@ namespace FairyGUI
 		}
 
 		// Scale, pivot, rotation
-		public float scaleX { get { return _scaleX; } set { _scaleX = value; } }
-		public float scaleY { get { return _scaleY; } set { _scaleY = value; } }
+		public float scaleX { set { _scaleX = value; } }
+		public float scaleY { set { _scaleY = value; } }
 		public Vector2 scale { get { return new Vector2(_scaleX, _scaleY); } set { SetScale(value.x, value.y); } }
 
 		public void SetScale(float wv, float hv)
@@ -130,9 +125,8 @@ namespace FairyGUI
 			_scaleY = hv;
 		}
 
-		public float pivotX { get { return _pivotX; } set { SetPivot(value, _pivotY, _pivotAsAnchor); } }
-		public float pivotY { get { return _pivotY; } set { SetPivot(_pivotX, value, _pivotAsAnchor); } }
-		public Vector2 pivot { get { return new Vector2(_pivotX, _pivotY); } set { SetPivot(value.x, value.y, _pivotAsAnchor); } }
+		public float pivotX { get { return _pivotX; } }
+		public float pivotY { get { return _pivotY; } }
 		public bool pivotAsAnchor { get { return _pivotAsAnchor; } }
 
 		public void SetPivot(float xv, float yv)
@@ -155,7 +149,7 @@ namespace FairyGUI
 		/// <summary>Visible and not hidden by its display gear: on screen, if its parents are.</summary>
 		internal bool displayed { get { return _visible && !_gearHidden; } }
 		public bool touchable { get { return _touchable; } set { _touchable = value; } }
-		public bool grayed { get { return _grayed; } set { _grayed = value; } }
+		public bool grayed { set { _grayed = value; } }
 		public bool enabled
 		{
 			get { return !_grayed && _touchable; }
@@ -168,7 +162,6 @@ namespace FairyGUI
 		public bool draggable { get { return _draggable; } set { _draggable = value; } }
 		public bool isDisposed { get { return _disposed; } }
 		public virtual string text { get { return null; } set { } }
-		public virtual string icon { get { return null; } set { } }
 
 		public bool onStage
 		{
@@ -196,8 +189,6 @@ namespace FairyGUI
 
 		// Casts
 		public GComponent asCom { get { return this as GComponent; } }
-		public GButton asButton { get { return this as GButton; } }
-		public GLabel asLabel { get { return this as GLabel; } }
 
 		public void RemoveFromParent()
 		{

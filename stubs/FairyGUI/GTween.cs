@@ -1,5 +1,5 @@
 // Stand-in for FairyGUI's GTween and GTweener (FairyGUI is not to be had here). A tween changes its
-// target's property linearly over the duration (the ease is kept but ignored) on the frame clock
+// target's property linearly over the duration (the ease is ignored) on the frame clock
 // (Engine.gtweenTick), then calls OnComplete.
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,13 +14,7 @@ namespace FairyGUI
 		Linear,
 		SineIn,
 		SineOut,
-		SineInOut,
-		QuadIn,
-		QuadOut,
-		QuadInOut,
-		BackIn,
-		BackOut,
-		BackInOut
+		SineInOut
 	}
 
 	public enum TweenPropType
@@ -113,12 +107,9 @@ namespace FairyGUI
 		float _elapsed;
 		GTweenCallback _onComplete;
 		GTweenCallback1 _onComplete1;
-		GTweenCallback _onUpdate;
-		GTweenCallback1 _onUpdate1;
 
 		public object target { get; private set; }
 		public TweenPropType propType { get; private set; }
-		public EaseType easeType { get; private set; }
 		float normalizedTime { get { return _duration <= 0 ? 1 : Mathf.Clamp01(Mathf.Max(0, _elapsed - _delay) / _duration); } }
 
 		/// <summary>The current value: x for one-value tweens, xy for two.</summary>
@@ -134,13 +125,6 @@ namespace FairyGUI
 
 		public GTweener SetEase(EaseType value)
 		{
-			easeType = value;
-			return this;
-		}
-
-		public GTweener SetDelay(float value)
-		{
-			_delay = value;
 			return this;
 		}
 
@@ -154,23 +138,6 @@ namespace FairyGUI
 		{
 			_onComplete1 = callback;
 			return this;
-		}
-
-		public GTweener OnUpdate(GTweenCallback callback)
-		{
-			_onUpdate = callback;
-			return this;
-		}
-
-		public GTweener OnUpdate(GTweenCallback1 callback)
-		{
-			_onUpdate1 = callback;
-			return this;
-		}
-
-		public void Kill()
-		{
-			Kill(false);
 		}
 
 		/// <summary>Stops the tween; with complete, jumps to the end value and calls OnComplete.</summary>
@@ -199,10 +166,6 @@ namespace FairyGUI
 			if (_elapsed < _delay)
 				return;
 			Apply();
-			if (_onUpdate != null)
-				_onUpdate();
-			if (_onUpdate1 != null)
-				_onUpdate1(this);
 			if (_elapsed >= _delay + _duration)
 			{
 				Finish();

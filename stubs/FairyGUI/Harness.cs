@@ -110,14 +110,13 @@ namespace FairyGUI
 			target = TouchTarget(target);
 			if (target == null)
 				return;
-			InputEvent input = At(target.LocalToGlobal(target.size / 2));
-			target.BubbleEvent("onTouchBegin", null, input);
+			target.BubbleEvent("onTouchBegin", null);
 			if (target.isDisposed)
 				return;
-			target.BubbleEvent("onTouchEnd", null, input);
+			target.BubbleEvent("onTouchEnd", null);
 			if (target.isDisposed)
 				return;
-			target.BubbleEvent("onClick", null, input);
+			target.BubbleEvent("onClick", null);
 		}
 
 		/// <summary>
@@ -136,7 +135,7 @@ namespace FairyGUI
 					target = obj;
 			}
 			Vector2 stagePoint = new Vector2(stageX, stageY);
-			target.BubbleEvent("onTouchBegin", null, At(target.LocalToGlobal(target.size / 2)));
+			target.BubbleEvent("onTouchBegin", null);
 			if (target.draggable && !target.isDisposed)
 			{
 				EventContext start = target.DispatchEvent("onDragStart", null);
@@ -152,14 +151,7 @@ namespace FairyGUI
 				}
 			}
 			if (!target.isDisposed)
-				target.BubbleEvent("onTouchEnd", null, At(stagePoint));
-		}
-
-		/// <summary>Picks item INDEX of a combo box and fires its onChanged.</summary>
-		public static void Select(GComboBox box, int index)
-		{
-			box.selectedIndex = index;
-			box.onChanged.Call();
+				target.BubbleEvent("onTouchEnd", null);
 		}
 
 		/// <summary>Types TEXT into the input: focuses it, sets text, fires onChanged, onSubmit, then drops the focus (onFocusOut).</summary>
@@ -224,14 +216,6 @@ namespace FairyGUI
 			if (obj is GTextField || obj is GComboBox)
 				return obj.text;
 			return null;
-		}
-
-		static InputEvent At(Vector2 p)
-		{
-			InputEvent e = new InputEvent();
-			e.x = p.x;
-			e.y = p.y;
-			return e;
 		}
 	}
 }

@@ -72,16 +72,6 @@ namespace FairyGUI
 			Add(0, 0, callback);
 		}
 
-		public void AddUpdate(TimerCallback callback, object callbackParam)
-		{
-			Add(0, 0, callback, callbackParam);
-		}
-
-		public bool Exists(TimerCallback callback)
-		{
-			return Find(callback) != null;
-		}
-
 		public void Remove(TimerCallback callback)
 		{
 			Item item = Find(callback);

@@ -21,7 +21,7 @@ namespace FairyGUI
 		public string type;
 		public int width;
 		public int height;
-		/// <summary>Button mode (Common, Check, Radio), or null.</summary>
+		/// <summary>Button mode (Common, Check), or null.</summary>
 		public string mode;
 		/// <summary>A combo box's drop-down component URL, or null.</summary>
 		internal string dropdown;
@@ -49,7 +49,6 @@ namespace FairyGUI
 
 		public string id { get; private set; }
 		public string name { get; private set; }
-		public string assetPath { get; private set; }
 
 		/// <summary>Reads Resources/&lt;assetPath&gt;.json ("UI/LoadingUI"; a bare "LoadingUI" is looked for in Resources/UI/).</summary>
 		public static UIPackage AddPackage(string assetPath)
@@ -77,7 +76,6 @@ namespace FairyGUI
 			pkg = new UIPackage();
 			pkg.id = pkgId;
 			pkg.name = doc.GetProperty("name").GetString();
-			pkg.assetPath = assetPath;
 			JsonElement components;
 			if (doc.TryGetProperty("components", out components))
 			{
@@ -154,15 +152,6 @@ namespace FairyGUI
 			if (item == null)
 				throw new InvalidOperationException("FairyGUI: cannot resolve '" + url + "': " + (url == null ? "no URL" : "its package is not added, or it has no such item"));
 			return CreateFromItem(item);
-		}
-
-		public static string GetItemURL(string pkgName, string resName)
-		{
-			UIPackage pkg = GetByName(pkgName);
-			PackageItem item;
-			if (pkg == null || !pkg._itemsByName.TryGetValue(resName, out item))
-				return null;
-			return "ui://" + pkg.id + item.id;
 		}
 
 		/// <summary>"ui://PkgName/ResName" to "ui://&lt;pkgid&gt;&lt;itemid&gt;"; the input when it can't be resolved.</summary>

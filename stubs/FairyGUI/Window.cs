@@ -10,10 +10,8 @@ namespace FairyGUI
 
 	public interface IUISource
 	{
-		string fileName { get; set; }
 		bool loaded { get; }
 		void Load(UILoadCallback callback);
-		void Cancel();
 	}
 
 	public class GRoot : GComponent
@@ -65,11 +63,6 @@ namespace FairyGUI
 		{
 			AddChild(win);
 			AdjustModalLayer();
-		}
-
-		public void HideWindow(Window win)
-		{
-			win.Hide();
 		}
 
 		public void HideWindowImmediately(Window win)

@@ -55,8 +55,8 @@ namespace Spine
 	/// <summary>Bones have no art here: every bone sits at the skeleton's origin.</summary>
 	public class Bone
 	{
-		public float WorldX { get; internal set; }
-		public float WorldY { get; internal set; }
+		public float WorldX { get; }
+		public float WorldY { get; }
 	}
 
 	public class Skeleton

@@ -37,13 +37,22 @@ public class NTPManger
 
 	NTPManger()
 	{
-		_startTime = (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds + double.Parse(PlayerPrefs.GetString(OffsetKey, "0"), CultureInfo.InvariantCulture);
+		_startTime = LocalTime + double.Parse(PlayerPrefs.GetString(OffsetKey, "0"), CultureInfo.InvariantCulture);
 		_startRealtime = Time.realtimeSinceStartup;
+	}
+
+	/// <summary>The machine's clock, in seconds since the Unix epoch.</summary>
+	static double LocalTime
+	{
+		get
+		{
+			return (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds;
+		}
 	}
 
 	public void SaveOffset()
 	{
-		PlayerPrefs.SetString(OffsetKey, (doubleTime - (DateTime.UtcNow - DTC.UnixDateTime).TotalSeconds).ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(OffsetKey, (doubleTime - LocalTime).ToString(CultureInfo.InvariantCulture));
 	}
 
 	public double doubleTime

@@ -27,7 +27,7 @@ namespace FairyGUI
 				int index;
 				if (int.TryParse(segment, NumberStyles.Integer, CultureInfo.InvariantCulture, out index))
 				{
-					List<GObject> shown = com._children.FindAll(c => c.displayed);
+					List<GObject> shown = Shown(com);
 					current = index >= 0 && index < shown.Count ? shown[index] : null;
 				}
 				else
@@ -199,10 +199,16 @@ namespace FairyGUI
 			sb.Append('\n');
 			if (com != null)
 			{
-				List<GObject> shown = com._children.FindAll(c => c.displayed);
+				List<GObject> shown = Shown(com);
 				for (int i = 0; i < shown.Count; i++)
 					Write(sb, shown[i], com is GList ? i.ToString() : null, depth + 1);
 			}
+		}
+
+		// The children that Show prints, in order: the numbers of a PATH count these.
+		static List<GObject> Shown(GComponent com)
+		{
+			return com._children.FindAll(c => c.displayed);
 		}
 
 		static string TextOf(GObject obj)

@@ -86,10 +86,10 @@ public static class GameFixture
 		return notice != null ? notice.infoNode.titleLabel.text : null;
 	}
 
-	/// <summary>Closes every popup window that is up, at once, as its close button would.</summary>
-	public static void ClosePopups()
+	/// <summary>Closes every popup window of type T that is up (every one for IPopupWindow), at once, as its close button would.</summary>
+	public static void ClosePopups<T>() where T : IPopupWindow
 	{
-		foreach (IPopupWindow win in GRoot.inst.GetChildren().OfType<IPopupWindow>().ToList())
+		foreach (T win in GRoot.inst.GetChildren().OfType<T>().ToList())
 			win.CloseAndDispose();
 	}
 

@@ -97,7 +97,7 @@ public class Issue10Tests
 		RunUntil(() => Foods(node).Any(f => f.foodData.id == 5 && f.foodStatus == FoodStatus.Stay), 5);
 		BossData boss = node.mainData.stageData.bossData;
 		RunUntil(() => node.unitMgr.boss.canBeAttacked, 10);
-		GameFixture.ClosePopups();
+		GameFixture.ClosePopups<IPopupWindow>();
 		double health = boss.currentHealth;
 
 		Harness.Click(GameFixture.At(Table + "/tapBtn"));

@@ -41,7 +41,7 @@ public class Issue11Tests
 			Vector2 centre = target.LocalToGlobal(target.size / 2);
 			Harness.Drag(pair[0].node, centre.x, centre.y);
 			Engine.RunSeconds(1);
-			GameFixture.ClosePopups();
+			GameFixture.ClosePopups<IPopupWindow>();
 		}
 		Assert.Equal(dish, node.mainData.currentMaxId);
 		EmptyPlates(node);
@@ -326,7 +326,7 @@ public class Issue11Tests
 		Assert.NotNull(GameFixture.Window<ShopProductWindow>());
 		Assert.NotNull(GameFixture.Window<UnlockSlotWindow>());
 		Assert.Equal(plates, node.mainData.currentPlateCount);
-		GameFixture.ClosePopups();
+		GameFixture.ClosePopups<IPopupWindow>();
 
 		// The shop's gem buy (dish 3, three below the highest).
 		OpenShop();

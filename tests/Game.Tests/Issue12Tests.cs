@@ -52,7 +52,7 @@ public class Issue12Tests
 		for (int i = 0; i < 8; i++)
 			node.mainData.unlockChef();
 		Engine.RunSeconds(1);
-		GameFixture.ClosePopups();
+		GameFixture.ClosePopups<IPopupWindow>();
 		return node;
 	}
 
@@ -240,7 +240,7 @@ public class Issue12Tests
 				Engine.RunFrame();
 			if (id == 3)
 			{
-				GameFixture.ClosePopups();
+				GameFixture.ClosePopups<IPopupWindow>();
 				for (int i = 0; i < Chef(node, 3).tapAttack.count; i++)
 					Harness.Click(node.tableNode.tapBtn);
 			}

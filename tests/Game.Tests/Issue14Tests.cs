@@ -43,18 +43,12 @@ public class Issue14Tests
 				Food[] two = pair.Take(2).ToArray();
 				Harness.Drag(two[0].node, Centre(two[1].plate.node).x, Centre(two[1].plate.node).y);
 			}
-			CloseAll<MergeFoodWindow>();
+			GameFixture.ClosePopups<MergeFoodWindow>();
 			return false;
 		}, 120, "dish " + foodId);
-		CloseAll<MergeFoodWindow>();
+		GameFixture.ClosePopups<MergeFoodWindow>();
 		Engine.RunSeconds(1);
 		return node;
-	}
-
-	static void CloseAll<T>() where T : Window
-	{
-		foreach (T w in GRoot.inst.GetChildren().OfType<T>().ToArray())
-			((IPopupWindow)w).CloseAndDispose();
 	}
 
 	/// <summary>Drags the lowest dishes into the trash until a plate stays free.</summary>

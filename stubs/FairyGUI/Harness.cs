@@ -154,10 +154,19 @@ namespace FairyGUI
 				target.BubbleEvent("onTouchEnd", null);
 		}
 
-		/// <summary>Types TEXT into the input: focuses it, sets text, fires onChanged, onSubmit, then drops the focus (onFocusOut).</summary>
+		/// <summary>
+		/// A tap on the input, then typing: a tap that lands on it (TouchTarget) focuses it, one that lands
+		/// elsewhere is a Click there. Only when the input then holds the focus: sets text, fires
+		/// onChanged, onSubmit, then drops the focus (onFocusOut).
+		/// </summary>
 		public static void Input(GTextInput input, string text)
 		{
-			input.RequestFocus();
+			if (TouchTarget(input) == input)
+				input.RequestFocus();
+			else
+				Click(input);
+			if (input.root.focus != input)
+				return;
 			input.text = text;
 			input.onChanged.Call();
 			input.onSubmit.Call();

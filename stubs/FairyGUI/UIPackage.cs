@@ -2,8 +2,7 @@
 // A package is a JSON view file, <app folder>/Resources/<assetPath>.json, that lists the package's
 // components: id, name, base type, size, controllers, transitions and children, a child with its
 // display gear ("gearDisplay": {"controller": name, "pages": [...]}) where it has one; a component
-// that takes no touch has "touchable": false (see
-// /work/shared/DESIGN.md "Views"). CreateObject instantiates the class bound by UIObjectFactory for the
+// that takes no touch has "touchable": false. CreateObject instantiates the class bound by UIObjectFactory for the
 // item's URL (or the base type), then calls ConstructFromResource.
 using System;
 using System.Collections.Generic;

@@ -49,11 +49,6 @@ public class Issue16Tests
 		return log.ToString();
 	}
 
-	static bool Notice(string text)
-	{
-		return GRoot.inst.GetChildren().OfType<NoticeInformationNode>().Any(n => n.infoNode.titleLabel.text == text);
-	}
-
 	// Past the tutorials, with dishes revealed on the plates, so that the restaurant earns.
 	static EducationNode Play()
 	{
@@ -156,32 +151,6 @@ public class Issue16Tests
 		});
 		Assert.Contains("OpenURL itms-apps://apps.apple.com/account/subscriptions", log);
 		Assert.Contains("IAPManager SendMail: IDLE CHEF FEEDBACK", log);
-	}
-
-	[Fact]
-	public void RestaurantNamePassesTheBadWordAndLengthChecks()
-	{
-		GameFixture.BootPastTutorials();
-		SettingNode settings = OpenSettings();
-		Assert.False(settings.userNameNode.visible);
-		GTextInput label = settings.userNameNode.userNameLabel;
-		GameBaseUserData user = DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData;
-		string refused = Common.LocalizedStringForKey("ServerErrorKey5");
-
-		Harness.Input(label, "Chef Bob");
-		Assert.Equal("Chef Bob", user.restaurantName);
-		Assert.False(Notice(refused));
-
-		Harness.Input(label, "damn diner");
-		Assert.Equal("Chef Bob", user.restaurantName);
-		Assert.Equal("Chef Bob", label.text);
-		Assert.True(Notice(refused));
-
-		Harness.Input(label, "a name much longer than twenty");
-		Assert.Equal("Chef Bob", user.restaurantName);
-
-		Harness.Input(label, "");
-		Assert.Equal("Chef Bob", user.restaurantName);
 	}
 
 	[Fact]

@@ -130,7 +130,7 @@ public class Issue16TutorialTests
 	}
 
 	[Fact]
-	public void Guide1_AsksForTheRestaurantsName_RefusesABadWord_AndGreetsTheChefByAGoodOne()
+	public void Guide1_AsksForTheRestaurantsName_RefusesABadWordOrALongOne_AndGreetsTheChefByAGoodOne()
 	{
 		GameFixture.NewSave();
 		GameFixture.BootToMainScene();
@@ -145,6 +145,10 @@ public class Issue16TutorialTests
 		Assert.Equal(string.Empty, user.restaurantName);
 		Assert.Equal("NPCDialogueInputStep", Step);
 		Assert.Contains("WHAT IS YOUR RESTAURANT CALLED", Layer.npcDialogNode.npcTextNode.inputNpcLabel.text);
+
+		Harness.Input(NameInput, "a name much longer than twenty");
+		Engine.RunSeconds(1);
+		Assert.Equal(string.Empty, user.restaurantName);
 
 		Harness.Input(NameInput, "Bob's Diner");
 		Engine.RunSeconds(1);

@@ -102,14 +102,16 @@ namespace FairyGUI
 		/// <summary>
 		/// A tap: onTouchBegin, onTouchEnd, then onClick, each bubbling (capture callbacks from the root
 		/// down first; StopPropagation stops the rest). A click that reaches a list item also fires the
-		/// list's onClickItem; a check/radio button changes selected and fires onChanged.
-		/// The tap lands where TouchTarget says; nothing happens when it lands nowhere.
+		/// list's onClickItem; a check/radio button changes selected and fires onChanged; a text input
+		/// takes the focus. The tap lands where TouchTarget says; nothing happens when it lands nowhere.
 		/// </summary>
 		public static void Click(GObject target)
 		{
 			target = TouchTarget(target);
 			if (target == null)
 				return;
+			if (target is GTextInput)
+				target.RequestFocus();
 			target.BubbleEvent("onTouchBegin", null);
 			if (target.isDisposed)
 				return;
@@ -155,16 +157,12 @@ namespace FairyGUI
 		}
 
 		/// <summary>
-		/// A tap on the input, then typing: a tap that lands on it (TouchTarget) focuses it, one that lands
-		/// elsewhere is a Click there. Only when the input then holds the focus: sets text, fires
-		/// onChanged, onSubmit, then drops the focus (onFocusOut).
+		/// A tap on the input (Click), then typing, only when the input then holds the focus: sets text,
+		/// fires onChanged, onSubmit, then drops the focus (onFocusOut).
 		/// </summary>
 		public static void Input(GTextInput input, string text)
 		{
-			if (TouchTarget(input) == input)
-				input.RequestFocus();
-			else
-				Click(input);
+			Click(input);
 			if (input.root.focus != input)
 				return;
 			input.text = text;

@@ -121,7 +121,7 @@ namespace ChefUI
 			EducationNode.Instance.mainData.costGem(cost);
 			EducationNode.Instance.mainData.unlockChef();
 
-			reloadUIView();
+			reloadView();
 			
 		}
 	}

@@ -112,6 +112,7 @@ public class ChefUseSkillData
         // is reset to Lock.
         if (id != useSkillConfig.id)
         {
+            id = useSkillConfig.id;
             useSkillLock();
         }
         else

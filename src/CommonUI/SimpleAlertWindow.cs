@@ -84,7 +84,7 @@ namespace CommonUI
         public override void CloseWindowDoEvent(OnRemovedFromStageEvent removedFromStageEvent = null)
         {
             base.CloseWindowDoEvent(removedFromStageEvent);
-            // Any close, including one after OK, runs the cancel callback if it has not fired yet.
+            // Any close other than one after OK runs the cancel callback if it has not fired yet.
             DoCancelEvent();
         }
 
@@ -137,6 +137,7 @@ namespace CommonUI
         {
             if (stayAfterConfirmEvent == false)
             {
+                _cancelEvent = null;
                 CloseBtnEvent();
             }
 

@@ -814,9 +814,21 @@ public class EducationData
 
         // The bonus has to come off at the old level and go back on at the new one. If the level
         // rose first, the removal would subtract the new rate and leave the totals drifting.
-        removeChefSkillBonus(data, true);
+        bool selected = selectChefList.Contains(data);
+        if (selected)
+        {
+            removeChefSkillBonusByData(data);
+        }
+        if (data.containsUseSkill && data.useSkillData.status == 2)
+        {
+            removeChefUseSkillBonusByData(data, true);
+        }
         data.level++;
-        addChefSkillBonus(data);
+        if (selected)
+        {
+            addChefSkillBonusByData(data);
+        }
+        addChefUseSkillBonusByData(data);
         upgradeChefEvent(data);
 
         ChannelManager.Instance.TrackingUpgradeChef(DataHandler<UserBaseDataHandler>.Instance.GameBaseUserData.userId, data.id, currentMaxId);
@@ -2078,7 +2090,7 @@ public class EducationData
         {
             var count = FreeGemGiftDataHandler.Instance.freeGemGiftConfig.rewardList.Count;
             var index = IntConvert.toCCRandomIndex(count) + 1;
-            index = index % (FreeGemGiftDataHandler.Instance.freeGemGiftConfig.rewardList.Count - 1);
+            index = index % count;
             return FreeGemGiftDataHandler.Instance.freeGemGiftConfig.rewardList[index];
         }
         else

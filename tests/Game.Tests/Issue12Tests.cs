@@ -171,6 +171,23 @@ public class Issue12Tests
 	}
 
 	[Fact]
+	public void UpgradingAChefWhoseBuySkillRestsLeavesTheShopPrices()
+	{
+		EducationNode node = BootWithAllChefs();
+		ChefData chef = Chef(node, 3);	// active skill: dishes 10% cheaper while it runs
+		double cost = node.mainData.getFoodCostByLogic(1);
+		Harness.Click(Enumerable.Range(1, 10).Select(i => (ChefEduIconNode)node.tableNode.cuttingBoardNode.GetChild("chefNode" + i)).First(n => n.chefData == chef));
+		Engine.RunSeconds(1);
+		Assert.Equal(node.mainData.getChefUIData(chef).name, ((GTextField)GameFixture.At(Upgrade + "/nameLabel")).text);
+
+		Harness.Click(GameFixture.At(Upgrade + "/upgradeBtn"));
+		Engine.RunSeconds(1);
+
+		Assert.Equal(2, chef.level);
+		Assert.Equal(cost, node.mainData.getFoodCostByLogic(1));
+	}
+
+	[Fact]
 	public void BoardPortraitOpensTheUpgradeWindow()
 	{
 		EducationNode node = OpenChefWindow();

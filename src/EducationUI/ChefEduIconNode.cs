@@ -141,9 +141,9 @@ namespace EducationUI
 				return;
 			}
 			
-			// This test is true whenever spineName is not null, so the static icon branch runs
-			// only when spineName is null.
-			if (_chefData.Config.spineName != null || _chefData.Config.spineName != string.Empty)
+			// The Spine animation is used only when spineName is neither null nor empty;
+			// otherwise the static icon is shown.
+			if (_chefData.Config.spineName != null && _chefData.Config.spineName != string.Empty)
 			{
 				if (this._sa == null)
                 {

@@ -862,12 +862,12 @@ namespace EducationUI
             bool removed = false;
             foreach (var item in _dpsList.ToArray) {
                 item.time -= dt;
-                if (FloatConvert.isZero (item.time)) {
+                if (item.time <= 0f || FloatConvert.isZero (item.time)) {
                     removed = true;
                 }
             }
             if (removed) {
-                _dpsList.RemoveAll (x => FloatConvert.isZero (x.time));
+                _dpsList.RemoveAll (x => x.time <= 0f || FloatConvert.isZero (x.time));
             }
 
             _currentDpsDelay += dt;

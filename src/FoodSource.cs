@@ -23,14 +23,14 @@ public class FoodSource {
     public const int Chef7 = 1007;
     public const int Chef8 = 1008;
     public const int Chef9 = 1009;
-    public const int Chef10 = 2010;
-    public const int Chef11 = 2011;
-    public const int Chef101 = 2101;
-    public const int Chef102 = 2102;
-    public const int Chef103 = 2103;
-    public const int Chef104 = 2104;
-    public const int Chef105 = 2105;
-    public const int Chef106 = 2106;
+    public const int Chef10 = 1010;
+    public const int Chef11 = 1011;
+    public const int Chef101 = 1101;
+    public const int Chef102 = 1102;
+    public const int Chef103 = 1103;
+    public const int Chef104 = 1104;
+    public const int Chef105 = 1105;
+    public const int Chef106 = 1106;
     public const int ChefMax = 1999;
     /// <summary>
     /// ChefUpgrade1 to ChefUpgrade106 (2001 to 2106) lie between ChefUpgrade and ChefUpgradeMax.
@@ -103,8 +103,8 @@ public class FoodSource {
     /// <summary>
     /// Maps a source to its plate type. None, Compound, QuickBuy, AutoCompound and the Chef codes
     /// have no entry, so indexing with them throws KeyNotFoundException. Use TryGetValue for those.
-    /// A key added twice, even through another name with the same value (Chef10 and ChefUpgrade10
-    /// are both 2010), throws when the class is first used.
+    /// A key added twice, even through another name with the same value, throws when the class is
+    /// first used.
     /// </summary>
     public static Dictionary<int, int> PlateTypes = new Dictionary<int, int>{
         {Buy, PlateTypeGold}, {Produce, PlateTypeSilver}, {Reward, PlateTypeGold}, {Guide, PlateTypeSilver}, 

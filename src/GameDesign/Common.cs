@@ -394,14 +394,19 @@ public sealed class Common
 		string filePath =  null;
 		string dataAsJson =  null;
 
-		filePath = "jar:file://" + Application.dataPath + "/!assets/" + relativeURL;
+		filePath = System.IO.Path.Combine(Application.streamingAssetsPath, relativeURL);
 
 		if (filePath != null)
 		{
 			//跨平台
 			if (filePath.Contains("://"))
 			{
-				dataAsJson = System.IO.File.ReadAllText(filePath);
+				using (var request = UnityEngine.Networking.UnityWebRequest.Get(filePath))
+				{
+					request.SendWebRequest();
+					while (!request.isDone) { }
+					dataAsJson = request.downloadHandler.text;
+				}
 			}
 			//安卓和PC
 			else

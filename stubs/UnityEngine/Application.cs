@@ -24,6 +24,11 @@ namespace UnityEngine
 			get { return AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar); }
 		}
 
+		public static string streamingAssetsPath
+		{
+			get { return Path.Combine(dataPath, "StreamingAssets"); }
+		}
+
 		/// <summary>GAME_DATA_DIR when set, else &lt;app folder&gt;/persistent. The folder is created.</summary>
 		public static string persistentDataPath
 		{

@@ -434,7 +434,7 @@ public ChannelManagerImpl()
             Dictionary<string, string> eventValues = new Dictionary<string, string>();
             eventValues.Add("af_content_id", data.storeProductID);
             eventValues.Add("af_receipt_id", data.transactionID);
-            eventValues.Add("af_revenue", data.price.ToString("#.00"));
+            eventValues.Add("af_revenue", data.price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             eventValues.Add("af_currency", data.currency);
             AppsFlyer.trackRichEvent(eventName, eventValues);
         }
@@ -458,7 +458,7 @@ public ChannelManagerImpl()
             string eventName = "af_subscribe";
             Dictionary<string, string> eventValues = new Dictionary<string, string>();
             eventValues.Add("af_customer_user_id", userId);
-            eventValues.Add("af_revenue", data.price.ToString("#.00"));
+            eventValues.Add("af_revenue", data.price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             eventValues.Add("af_currency", data.currency);
             eventValues.Add("af_level", ObjectConvert.toString(level));
             eventValues.Add("af_is_free_trial", ObjectConvert.toString(freeTrial));
@@ -466,7 +466,7 @@ public ChannelManagerImpl()
 
             Firebase.Analytics.FirebaseAnalytics.LogEvent("af_subscribe", new Parameter[]{
                 new Firebase.Analytics.Parameter("af_customer_user_id", userId),
-                new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, data.price.ToString("#.00")),
+                new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, data.price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)),
                 new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterCurrency, data.currency),
                 new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterLevel, level),
                 new Firebase.Analytics.Parameter("af_is_free_trial", ObjectConvert.toString(freeTrial)),

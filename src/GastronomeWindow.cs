@@ -397,6 +397,9 @@ public class GastronomeWindow : PopupWindow<GastronomeMainNode>
 
 	private void getBtnEvent ()
 	{
+		if (_gourmetConfig == null) {
+			return;
+		}
 		// Without enough gems the shop opens instead and nothing is spent.
 		bool enoughGems = educationData.checkGemEnough(_gourmetConfig.gem);
 		if (!enoughGems) {

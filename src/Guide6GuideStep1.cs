@@ -61,13 +61,13 @@ public class Guide6GuideStep1 : NPCDialogueStep
         // both.
         node.onClick.AddCapture(HandlerComplete);
 
-        // The size and position are set on tableNode.guideNode, but the gesture is given
-        // cuttingBoardNode.guideNode.
+        // The size and position are set on tableNode.guideNode, which is then given the
+        // gesture.
         float guideSize = btn.size.x * 1.5f;
         node.tableNode.guideNode.size = new Vector2(guideSize, guideSize);
         node.tableNode.guideNode.xy
             = btn.xy - new Vector2(btn.size.x * 0.3f, btn.size.y * 0.75f);
-        SetGestures(btn, node, node.tableNode.cuttingBoardNode.guideNode);
+        SetGestures(btn, node, node.tableNode.guideNode);
     }
 
     public override bool CanTouchEvent()

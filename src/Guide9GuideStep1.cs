@@ -79,9 +79,10 @@ public class Guide9GuideStep1 : NPCDialogueStep
     {
         EducationNode node = EducationNode.Instance;
 
-        // As in StepComplete, a missing node returns before base.StepEnd runs.
+        // A missing node skips the button restore, but base.StepEnd still runs.
         if (node == null)
         {
+            base.StepEnd();
             return;
         }
 

@@ -7,8 +7,7 @@ public class LevelUpConfig
 	
 	public LevelUpConfig ()
 	{
-		// ReloadConfig never clears this, so reloading on the same instance adds onto earlier
-		// counts.
+		// ReloadConfig clears this before each reload, so counts reflect only the current level.
 		rewards = new Dictionary<string, int> ();
 	}
 
@@ -18,6 +17,7 @@ public class LevelUpConfig
 	public void ReloadConfig (int level)
 	{
 		this.level = level;
+		rewards.Clear ();
 
 		checkUnlockSystemConfig (DataHandler<UnlockSystemDataHandler>.Instance._unlockSystemConfigs, null);
 	}

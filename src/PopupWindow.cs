@@ -7,7 +7,8 @@ using UnityEngine;
 /// <summary>
 /// Base of every popup. The subclass constructor adds its UI sources and names its package and main
 /// node; OnInit builds the main node and wires its close buttons to CloseBtnEvent. Showing runs the
-/// show animation and ends in OnShown; closing runs the hide animation and ends in CloseAndDispose.
+/// show animation and ends in OnShown; closing runs the hide animation and ends in CloseAndDispose,
+/// or only hides the window when it is closed with dispose false.
 /// PopupManager keeps the windows that are on the stage as its stack.
 /// </summary>
 public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
@@ -18,6 +19,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 	protected T _mainNode;
 
 	private bool _closing;
+	private bool _disposeOnHide = true;
 	private OnRemovedFromStageEvent _removedFromStageEvent;
 
 	public PopupWindow()
@@ -162,6 +164,9 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 
 	protected override void DoShowAnimation()
 	{
+		_closing = false;
+		_disposeOnHide = true;
+		touchable = true;
 		ApplyBackgroundAlpha();
 		if (!HadPopupAni)
 		{
@@ -266,6 +271,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 			return;
 		}
 		_closing = true;
+		_disposeOnHide = dispose;
 		// No more clicks reach the window while it goes.
 		touchable = false;
 		NotificationCenter.Default.Post(GuideNotification.PopupWindowWillHideNotification, this, ResourceName);
@@ -301,7 +307,19 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		}
 		else
 		{
+			HideAnimationEnd();
+		}
+	}
+
+	private void HideAnimationEnd()
+	{
+		if (_disposeOnHide)
+		{
 			CloseAndDispose();
+		}
+		else if (!isDisposed && isShowing)
+		{
+			HideImmediately();
 		}
 	}
 
@@ -313,7 +331,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		contentPane.SetPivot(0.5f, 0.5f);
 		Sequence sequence = contentPane.CreateSequence();
 		sequence.Append(contentPane.DoTweenScale(new Vector2(PopScale, PopScale), 0.2f));
-		sequence.AppendCallback(CloseAndDispose);
+		sequence.AppendCallback(HideAnimationEnd);
 	}
 
 	public void CloseAndDispose()

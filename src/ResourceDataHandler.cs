@@ -62,7 +62,7 @@ sealed class ResourceDataHandler : DataHandler<ResourceDataHandler>
             object value = null;
             // A saved entry takes priority. Otherwise the entry under initData.main for the same
             // key is used.
-            if (mains.TryGetValue(keyValuePair.Key, out value))
+            if (mains != null && mains.TryGetValue(keyValuePair.Key, out value))
             {
                 resData.ReloadData(value.toDictionary());
             }
@@ -138,14 +138,14 @@ sealed class ResourceDataHandler : DataHandler<ResourceDataHandler>
     }
     /// <summary>
     /// Resets every resource to initData and saves at once. The "main" user entry is replaced by
-    /// the initData dictionary itself.
+    /// a copy of the initData dictionary.
     /// </summary>
     public void revertInit()
     {
         Dictionary<string, object> d = _config.dictionaryValue<string, object>("initData");
         Dictionary<string, object> main = d.dictionaryValue<string, object>("main");
         if (_userData != null) {
-            _userData["main"] = main;
+            _userData["main"] = new Dictionary<string, object>(main);
         }
         foreach (KeyValuePair<int, ResourceData> keyValuePair in _resourceDatas)
         {

@@ -79,9 +79,8 @@ public class SettingWindow : PopupWindow<SettingMainNode>
         mainNode.adapterNode.mainNode.userNameNode.userNameLabel.onFocusOut.Add(onFocusOutEvent);
 
         mainNode.adapterNode.mainNode.userNameNode.visible = false;
-        // The later assignment wins, so the "android" page is always the one left selected.
-        mainNode.adapterNode.mainNode.status.selectedPage = "ios";
-        mainNode.adapterNode.mainNode.status.selectedPage = "android";
+        // The "ios" page is selected on iOS devices and the "android" page everywhere else.
+        mainNode.adapterNode.mainNode.status.selectedPage = Application.platform == RuntimePlatform.IPhonePlayer ? "ios" : "android";
     }
 
     private void ReloadNameView()

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Application and SystemLanguage (UnityEngine is not to be had here).
+// Stand-in for UnityEngine.Application, SystemLanguage and RuntimePlatform (UnityEngine is not to
+// be had here).
 // Saved data goes to the folder named by the environment variable GAME_DATA_DIR, else to
 // persistent/ beside the program.
 using System;
@@ -12,12 +13,21 @@ namespace UnityEngine
 		English
 	}
 
+	public enum RuntimePlatform
+	{
+		LinuxPlayer,
+		Android,
+		IPhonePlayer
+	}
+
 	public static class Application
 	{
 		public static string version { get { return "1.0.0"; } }
 		public static string identifier { get { return "com.brinefen.mergegarden"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+		/// <summary>This stand-in runs as a desktop player, neither Android nor iOS.</summary>
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
 		public static string dataPath
 		{

@@ -47,7 +47,7 @@ public sealed class StageDataHandler : DataHandler<StageDataHandler>
 
     public override void SaveCacheData()
     {
-        stageData.toDictionary();
+        _userData["data"] = stageData.toDictionary();
 
         base.SaveCacheData();
     }

@@ -46,9 +46,9 @@ public class TurntableData
         this.currentCount = DictionaryConvert.intValue(parameters, "currentCount", 0);
         this.rewardSequenceIndex = DictionaryConvert.intValue(parameters, "rewardSequenceIndex", 0);
         this.rewardRandomSequence = new List<int>();
-        // A missing "rewardRandomSequence" key yields null here, and the foreach below needs a
-        // list.
-        List<object> ll = DictionaryConvert.listValue(parameters, "rewardRandomSequence", null);
+        // A missing "rewardRandomSequence" key yields an empty list here, so the foreach below
+        // always has a list.
+        List<object> ll = DictionaryConvert.listValue(parameters, "rewardRandomSequence", new List<object>());
         foreach(object obj in ll)
         {
             this.rewardRandomSequence.Add(ObjectConvert.toInt(obj, 0));
@@ -254,6 +254,7 @@ public class TurntableData
                 remainTime = remainTime - this.config.refreshTime * more;
                 this.refreshRemainTime = this.config.refreshTime - remainTime;
                 this.refreshTargetTime = ntpTime + this.refreshRemainTime;
+                this._needRegisterNotification = true;
                 this.refreshTurntableUpdate();
             }
             result = true;

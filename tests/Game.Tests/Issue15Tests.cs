@@ -237,6 +237,8 @@ public class Issue15Tests
 
 		Engine.RunSeconds(1201);
 		Assert.Equal(2, Data.turntableData.currentCount);
+		// Each refill below the limit schedules the reminder again: one spin to go.
+		Assert.InRange(Scheduled(2).triggerInSeconds, 590, 600);
 		Assert.Equal("normal", ((TurntableNode)GameFixture.At(Wheel)).status.selectedPage);
 
 		Spin();

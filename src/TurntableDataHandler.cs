@@ -44,7 +44,7 @@ public sealed class TurntableDataHandler : DataHandler<TurntableDataHandler>
 
     public override void SaveCacheData()
     {
-        turntableData.toDictionary();
+        _userData["turntable"] = turntableData.toDictionary();
 
         base.SaveCacheData();
     }

@@ -9,9 +9,13 @@ public class UniClipboard
 	static IBoard board {
 		get {
 			if (_board == null) {
-				// AndroidBoard is used whatever the platform, and its Java class is resolved when
-				// it is constructed.
-				_board = new AndroidBoard ();
+				// AndroidBoard is used only on an Android device, and its Java class is resolved when
+				// it is constructed; elsewhere the system copy buffer is used.
+				if (Application.platform == RuntimePlatform.Android) {
+					_board = new AndroidBoard ();
+				} else {
+					_board = new EditorBoard ();
+				}
 			}
 			return _board;
 		}

@@ -381,8 +381,8 @@ public class UnitManager
 			mainNode.mainData.saveFood();
 		}
 
-		// If more foods are circling than maxCircle allows, the excess waiting foods are switched
-		// to Circle in foods order. For example, 7 circling with a max of 5 switches up to 2.
+		// If more foods are circling than maxCircle allows, the excess circling foods are switched
+		// to Wait in foods order. For example, 7 circling with a max of 5 switches up to 2.
 		var currentCount = mainNode.mainData.getFoodCircleCount ();
 		var max = mainNode.mainData.maxCircle;
 		if(currentCount>max)
@@ -391,8 +391,8 @@ public class UnitManager
 			foreach (Food food in foods) {
 				if(ex<=0)
 					break;
-				if(food.foodStatus==Food.Status.Wait){
-					food.foodStatus=Food.Status.Circle;
+				if(food.foodStatus==Food.Status.Circle){
+					food.foodStatus=Food.Status.Wait;
 					ex--;
 				}
 			}

@@ -1,35 +1,24 @@
-using DG.Tweening;
-using UnityEngine;
-using FairyGUI;
-using Spine;
-using Spine.Unity;
-
 namespace EducationUI
 {
-    internal class DpsObject
-    {
-        public double dps;
-        public float time;
-
-        public DpsObject(double dps, float time)
-        {
-            this.dps = dps;
-            this.time = time;
-        }
-    }
-
-    internal class GObjectStack
-    {
-        /// <summary>
-        /// Index constants for per-type object pools; Max is the count and must stay one past the
-        /// highest index.
-        /// </summary>
-        public static int FoodNode = 0;
-        public static int FoodCircleNode = 1;
-        public static int CoinBoomNode = 2;
-        public static int TapDpsAniNode = 3;
-        public static int BossBloodNode = 4;
-        public static int DPSAniNode = 5;
-        public static int Max = 6;
-    }
+	public class BossFightNode : FairyGUI.GComponent
+	{
+		/// <summary>
+		/// The only transition, fetched by index 0.
+		/// </summary>
+		public FairyGUI.Transition bossFightAni;
+		public const string URL = "ui://i5c3g3lsh2b1tadj07";
+		
+		public static BossFightNode CreateInstance()
+		{
+			return (BossFightNode)FairyGUI.UIPackage.CreateObject("EducationUI", "BossFightNode");
+		}
+		
+		public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+		{
+			base.ConstructFromXML(xml);
+			
+			// Throws or returns null if the editor removes the transition at index 0.
+			this.bossFightAni = this.GetTransitionAt(0);
+		}
+	}
 }

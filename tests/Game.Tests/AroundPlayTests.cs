@@ -12,10 +12,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 16: settings, the offline reward, the collection book, scene reload, focus and save, the
+/// Around play: settings, the offline reward, the collection book, scene reload, focus and save, the
 /// test tool and alerts, each through the booted game.
 /// </summary>
-public class Issue16Tests
+public class AroundPlayTests
 {
 	const string Boss = "EducationAdapterNode/mainNode/bossNode/";
 	const string Setting = "SettingWindow/SettingMainNode/adapterNode/mainNode/";

@@ -12,7 +12,7 @@ using Xunit;
 /// The side systems: system unlocks and side buttons, the lucky turntable, daily missions and local
 /// notifications, from a save past the tutorials.
 /// </summary>
-public class Issue15Tests
+public class SideSystemTests
 {
 	const string LeftList = "EducationAdapterNode/mainNode/liftBtnList/list";
 	const string Wheel = "TurntableWindow/adapterNode/mainNode";

@@ -7,10 +7,10 @@ using Xunit;
 using static GameFixture;
 
 /// <summary>
-/// Issue 10: dishes on the table (tap, production, lids, drag, new-dish reveal, exp, level, unlocks,
+/// Dishes on the table (tap, production, lids, drag, new-dish reveal, exp, level, unlocks,
 /// rate prompt, toasts), played through the booted main scene.
 /// </summary>
-public class Issue10Tests
+public class DishTests
 {
 	const string Table = "EducationAdapterNode/mainNode/tableNode";
 

@@ -10,10 +10,10 @@ using Xunit;
 using static GameFixture;
 
 /// <summary>
-/// Issue 13: bosses, stages and areas (waves, the fight button, the time limit, rewards, area change,
+/// Bosses, stages and areas (waves, the fight button, the time limit, rewards, area change,
 /// the world map, plates by stage), played on the shipped config.
 /// </summary>
-public class Issue13Tests
+public class BossTests
 {
 	const string Hud = "EducationAdapterNode/mainNode/bossNode/";
 	const string Map = "WorldMapWindow/adapterNode/";

@@ -9,9 +9,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12: chefs. Unlock with gems, upgrade, the active skill, the automatic skills, guide 11.
+/// Chefs: unlock with gems, upgrade, the active skill, the automatic skills, guide 11.
 /// </summary>
-public class Issue12Tests
+public class ChefTests
 {
 	const string List = "ChefWindow/adapterNode/mainNode/listNode/list";
 	const string Upgrade = "ChefUpgradeWindow/adapterNode/mainNode";

@@ -8,10 +8,10 @@ using Xunit;
 using static GameFixture;
 
 /// <summary>
-/// Issue 14: visitors and rewards (gourmet offers, the free gem gift, the interstitial banner, the
+/// Visitors and rewards (gourmet offers, the free gem gift, the interstitial banner, the
 /// reward window, the boost timers), played on the shipped config.
 /// </summary>
-public class Issue14Tests
+public class VisitorTests
 {
 	const string Board = "EducationAdapterNode/mainNode/tableNode/cuttingBoardNode/";
 	const string Offer = "GastronomeWindow/GastronomeMainNode/adapterNode/";

@@ -6,9 +6,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 16, the tutorials: guides 1-13 from a fresh start, run by the player's own clicks and drags.
+/// The tutorials: guides 1-13 from a fresh start, run by the player's own clicks and drags.
 /// </summary>
-public class Issue16TutorialTests
+public class TutorialTests
 {
 	static GuideDataHandler Guides
 	{

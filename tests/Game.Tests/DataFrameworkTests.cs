@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The data framework: modules, user data in the store, the by-prefix tables.
 /// </summary>
-public class Issue4Tests
+public class DataFrameworkTests
 {
 	static ModuleManager LoadGameData()
 	{

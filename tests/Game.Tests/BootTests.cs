@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The boot from the loading screen into the main scene, and the popup queue.
 /// </summary>
-public class Issue7Tests
+public class BootTests
 {
 	[Fact]
 	public void TheLoadingScreenLoadsTheGameAndAsksForTheMainScene()

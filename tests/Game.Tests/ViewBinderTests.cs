@@ -5,7 +5,7 @@ using System.Linq;
 using FairyGUI;
 using Xunit;
 
-public class Issue8Tests
+public class ViewBinderTests
 {
 	[Fact]
 	public void EveryBoundComponentIsBuiltAsItsClass()

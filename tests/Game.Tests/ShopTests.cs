@@ -14,7 +14,7 @@ using static GameFixture;
 /// The shop: buying dishes with gold, gems or an ad, the upgrade offer, the gem store and the extra
 /// plate slot.
 /// </summary>
-public class Issue11Tests
+public class ShopTests
 {
 	const string List = "ShopWindow/ShopMainNode/adapterNode/mainNode/list/";
 	const string Upgrade = "AdUpgradeFoodWindow/AdUpgradeFoodMainNode/adapterNode/";

@@ -90,7 +90,7 @@ namespace FairyGUI
 		/// <summary>Centres the object in its parent (or in GRoot when it has none).</summary>
 		public void Center()
 		{
-			GObject r = parent != null ? (GObject)parent : GRoot.inst;
+			GObject r = parent != null ? parent : GRoot.inst;
 			float px = _pivotAsAnchor ? _pivotX * _width : 0;
 			float py = _pivotAsAnchor ? _pivotY * _height : 0;
 			SetXY((int)((r.width - _width) / 2) + px, (int)((r.height - _height) / 2) + py);
@@ -182,8 +182,7 @@ namespace FairyGUI
 				GObject o = this;
 				while (o.parent != null)
 					o = o.parent;
-				GRoot r = o as GRoot;
-				return r ?? GRoot.inst;
+				return o as GRoot ?? GRoot.inst;
 			}
 		}
 

@@ -71,7 +71,7 @@ public class AroundPlayTests
 	{
 		EducationNode node = GameFixture.BootPastTutorials();
 		node.mainData.addExp(100);	// level 3 opens the missions, which count the taps
-		MissionData taps = node.mainData.missionDatas.First(m => m.config.type == 2);
+		MissionData taps = node.mainData.missionDatas.First(m => m.config.type == MissionType.TapButton);
 		int before = taps.currentCount;
 		OpenSettings();
 

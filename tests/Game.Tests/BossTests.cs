@@ -41,7 +41,6 @@ public class BossTests
 		return GameFixture.BootToMainScene();
 	}
 
-	/// <summary>Runs frames until the condition holds; fails after the given seconds.</summary>
 	/// <summary>Heals the boss the way a dish does once it can be healed, and lets the heal play out.</summary>
 	static void HealBoss(EducationNode node)
 	{

@@ -18,7 +18,7 @@ public class ChefTests
 
 	static double Gems()
 	{
-		return ResourceDataHandler.Instance.GetCacheData(2).count;
+		return ResourceDataHandler.Instance.GetCacheData((int)ResourceId.GEM).count;
 	}
 
 	/// <summary>Past the tutorials, at user level 2 (the "chef" system), with the chef window open.</summary>

@@ -73,7 +73,7 @@ public class DishTests
 		EducationNode node = Boot();
 		node.mainData.addExp(100);	// level 3 opens the missions
 		Assert.True(node.mainData.missionGroup.isOpen);
-		MissionData tapMission = node.mainData.missionDatas.First(m => m.config.type == 2);
+		MissionData tapMission = node.mainData.missionDatas.First(m => m.config.type == MissionType.TapButton);
 		int before = tapMission.currentCount;
 		int foods = Foods(node).Length;
 		RunUntil(() => Foods(node).Length > foods, 5);

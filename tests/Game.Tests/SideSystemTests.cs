@@ -225,7 +225,7 @@ public class SideSystemTests
 		Assert.Equal("hideAds", ((TurntableNode)GameFixture.At(Wheel)).status.selectedPage);
 		Assert.StartsWith("NEXT FREE SPIN: 00:09:", ((GTextField)GameFixture.At(Wheel + "/timeLabel")).text);
 		// At no spin the reminder comes when two refills have passed.
-		ScheduledNotification refill = Scheduled(2);
+		ScheduledNotification refill = Scheduled(UTNotificationId.Turntable);
 		Assert.NotNull(refill);
 		Assert.InRange(refill.triggerInSeconds, 1100, 1200);
 
@@ -238,7 +238,7 @@ public class SideSystemTests
 		Engine.RunSeconds(1201);
 		Assert.Equal(2, Data.turntableData.currentCount);
 		// Each refill below the limit schedules the reminder again: one spin to go.
-		Assert.InRange(Scheduled(2).triggerInSeconds, 590, 600);
+		Assert.InRange(Scheduled(UTNotificationId.Turntable).triggerInSeconds, 590, 600);
 		Assert.Equal("normal", ((TurntableNode)GameFixture.At(Wheel)).status.selectedPage);
 
 		Spin();
@@ -261,7 +261,7 @@ public class SideSystemTests
 		Assert.Equal(2, Data.turntableData.currentCount);
 		Engine.RunSeconds(600);
 		Assert.Equal(3, Data.turntableData.currentCount);
-		Assert.Null(Scheduled(2));
+		Assert.Null(Scheduled(UTNotificationId.Turntable));
 	}
 
 	[Fact]
@@ -370,23 +370,23 @@ public class SideSystemTests
 	{
 		GameFixture.BootPastTutorials();
 		// The first login registers and schedules the 12-hour reminder.
-		ScheduledNotification login = Scheduled(1);
+		ScheduledNotification login = Scheduled(UTNotificationId.Login);
 		Assert.NotNull(login);
 		Assert.Equal(43200, login.triggerInSeconds);
 		Assert.Equal(43200, login.intervalSeconds);
 		Manager.Instance.CancelAllNotifications();
 		Engine.SetFocus(false);
-		Assert.NotNull(Scheduled(1));
+		Assert.NotNull(Scheduled(UTNotificationId.Login));
 		Engine.SetFocus(true);
 
 		// No spin spent, no refill reminder.
 		for (int id = 1; id <= 4; id++)
 			Merge(id);
 		Engine.RunSeconds(2);
-		Assert.Null(Scheduled(2));
+		Assert.Null(Scheduled(UTNotificationId.Turntable));
 		Data.expendTurntableCount();
 		Engine.RunSeconds(2);
-		Assert.InRange(Scheduled(2).triggerInSeconds, 595, 600);
+		Assert.InRange(Scheduled(UTNotificationId.Turntable).triggerInSeconds, 595, 600);
 
 		// A chef's skill, used by hand, reminds when it can be used again.
 		while (Data.userData.userLevel < 3)
@@ -400,6 +400,6 @@ public class SideSystemTests
 		Click("ChefWindow/adapterNode/mainNode/listNode/list/1/iconNode");
 		Click("ChefUpgradeWindow/adapterNode/mainNode/activateBtn");
 		ChefData chef = Data.chefDataList.First();
-		Assert.Equal(chef.useSkillData.limitTime + chef.useSkillData.refreshTime, Scheduled(3).triggerInSeconds);
+		Assert.Equal(chef.useSkillData.limitTime + chef.useSkillData.refreshTime, Scheduled(UTNotificationId.ChefUseSkill).triggerInSeconds);
 	}
 }

@@ -60,7 +60,7 @@ public class TutorialTests
 	/// <summary>Drags one dish onto an equal one, as the player merges.</summary>
 	static void MergeAPair(EducationNode node)
 	{
-		Food[] foods = node.unitMgr.foods.OfType<Food>().Where(f => f.foodData != null && f.foodStatus == (int)FoodStatus.IN_PLATE).ToArray();
+		Food[] foods = node.unitMgr.foods.OfType<Food>().Where(f => f.foodData != null && f.foodStatus == FoodStatus.IN_PLATE).ToArray();
 		foreach (Food a in foods)
 			foreach (Food b in foods)
 				if (a != b && a.foodData.id == b.foodData.id && a.node.draggable)

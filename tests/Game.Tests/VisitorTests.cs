@@ -16,7 +16,6 @@ public class VisitorTests
 	const string Board = "EducationAdapterNode/mainNode/tableNode/cuttingBoardNode/";
 	const string Offer = "GastronomeWindow/GastronomeMainNode/adapterNode/";
 
-	/// <summary>Runs frames until the condition holds; fails after the given seconds.</summary>
 	static Food[] Foods(EducationNode node)
 	{
 		return node.unitMgr.foods.OfType<Food>().Where(f => !f.deleteLater && f.plate != null
@@ -55,7 +54,7 @@ public class VisitorTests
 	static void FreePlates(EducationNode node, int count)
 	{
 		GObject trash = node.tableNode.trashBtn;
-		foreach (Food f in Foods(node).OrderBy(f => f.foodData.source == 4).ThenBy(f => f.foodData.id).Take(count))
+		foreach (Food f in Foods(node).OrderBy(f => f.foodData.source == FoodSource.Reward).ThenBy(f => f.foodData.id).Take(count))
 			Harness.Drag(f.node, Centre(trash).x, Centre(trash).y);
 	}
 
@@ -105,7 +104,7 @@ public class VisitorTests
 		RunUntil(() =>
 		{
 			FreePlates(node, 1);
-			return node.unitMgr.foods.OfType<Food>().Count(f => f.foodData.source == 4 && f.foodData.id == 2) >= 3;
+			return node.unitMgr.foods.OfType<Food>().Count(f => f.foodData.source == FoodSource.Reward && f.foodData.id == 2) >= 3;
 		}, 5, "the gold-plate dishes");
 		Assert.Equal(0, node.rightBtnList.list.numItems);
 	}
@@ -144,7 +143,7 @@ public class VisitorTests
 		Assert.Equal(1, GameFixture.At(Offer + "mainNode/adsBtn").asCom.GetController("showAdStatus").selectedIndex);
 		Harness.Click(GameFixture.At(Offer + "mainNode/adsBtn"));
 		WaitForBanner();
-		RunUntil(() => node.unitMgr.foods.OfType<Food>().Count(f => f.foodData.source == 4) >= 4
+		RunUntil(() => node.unitMgr.foods.OfType<Food>().Count(f => f.foodData.source == FoodSource.Reward) >= 4
 			|| FreePlatesAndFalse(node), 5, "the ad's gold plates");
 
 		// Second visitor, a gold multiplier: paid with gems.

@@ -40,7 +40,7 @@ public class AdsStageUpgradeData
         foreach (var item in list)
         {
             AdsUpgradeData adata = new AdsUpgradeData();
-            adata.reloadByData((Dictionary<string, object>)ObjectConvert.toDictionary(item, null), stageConfigs, propertyConfigs);
+            adata.reloadByData(ObjectConvert.toDictionary(item, null), stageConfigs, propertyConfigs);
             datas.Add(adata);
         }
         updateValue();

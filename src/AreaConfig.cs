@@ -17,7 +17,7 @@ public class AreaConfig
 		foreach (var o in this.rewardList) 
 		{
 			if (o.Key == "resourceGem") {
-				this.gemCount += (double)o.Count;
+				this.gemCount += o.Count;
 			}
 		}
 	}

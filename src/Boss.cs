@@ -118,7 +118,7 @@ public class Boss : Unit
         {
             bNode.healthBar.timeBar.visible = true;
             // Time bar percentage, for example 30 of a 60-second limit gives 50.
-            float progress = ((float)bossData.limitRemainTime) * 100f / bossData.stageBossConfig.LimitTime;
+            float progress = bossData.limitRemainTime * 100f / bossData.stageBossConfig.LimitTime;
             bNode.healthBar.timeBar.TweenValue(progress, 0.1f);
             bNode.healthBar.bossTimeLabel.text = string.Format("{0}{1}", bossData.limitRemainTime, ConfigHandler<LocalizableDataHandler>.Instance.TimeUnitS);
         }else{

@@ -97,13 +97,13 @@ public class ChefUpgradeWindow : PopupWindow<ChefUI.ChefUpgradeMainNode>
         node.descLabel.text = _chefUIData.getSkillDesc();
         // Page 0 shows the manual skill button; page 1 is upgrade only for unlocked chefs whose
         // skill is automatic or absent.
-        if (_chefData.status == (int) ChefStatus.Unlock
+        if (_chefData.status == ChefStatus.Unlock
             && _chefData.containsUseSkill
             && _chefData.Config.useSkillConfig.autoTrigger == false)
         {
             mainNode.adapterNode.mainNode.onlyUpgradeStatus.selectedIndex = 0;
         }
-        else if (_chefData.status == (int) ChefStatus.Unlock)
+        else if (_chefData.status == ChefStatus.Unlock)
         {
             mainNode.adapterNode.mainNode.onlyUpgradeStatus.selectedIndex = 1;
         }

@@ -61,14 +61,14 @@ public class CompoundActivateSkill : ActivateSkill
         Vector2 p1 = new Vector2(_food1Bone.WorldX, _food1Bone.WorldY);
         // The bone positions are in skeleton space and must be turned into the food parent's space
         // before the nodes are placed.
-        _food1Node.xy = _prepareSa.graph.TransformPoint(p1, _food1Node.parent as FairyGUI.GComponent);
+        _food1Node.xy = _prepareSa.graph.TransformPoint(p1, _food1Node.parent);
 
         // 右侧
         _food2Bone = _prepareSa.getBoneByName("food2");
         _food2Node = mainNode.popFoodNode(mainData.getFoodUIData(food.foodData.id - 1));
         unit.node.parent.AddChild(_food2Node);
         Vector2 p2 = new Vector2(_food2Bone.WorldX, _food2Bone.WorldY);
-        _food2Node.xy = _prepareSa.graph.TransformPoint(p2, _food2Node.parent as FairyGUI.GComponent);
+        _food2Node.xy = _prepareSa.graph.TransformPoint(p2, _food2Node.parent);
 
         GameSoundManager.playSFX(CommonDefine.FoodMergeSFX, 1);
     }
@@ -125,10 +125,10 @@ public class CompoundActivateSkill : ActivateSkill
 
         // Runs every frame so the input foods follow the bones while the skeleton animates.
         Vector2 p1 = new Vector2(_food1Bone.WorldX, _food1Bone.WorldY);
-        _food1Node.xy = _prepareSa.graph.TransformPoint(p1, _food1Node.parent as FairyGUI.GComponent);
+        _food1Node.xy = _prepareSa.graph.TransformPoint(p1, _food1Node.parent);
 
         Vector2 p2 = new Vector2(_food2Bone.WorldX, _food2Bone.WorldY);
-        _food2Node.xy = _prepareSa.graph.TransformPoint(p2, _food2Node.parent as FairyGUI.GComponent);
+        _food2Node.xy = _prepareSa.graph.TransformPoint(p2, _food2Node.parent);
     }
 
     protected override void updateStay(float dt)

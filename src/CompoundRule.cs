@@ -57,7 +57,7 @@ public class CompoundRule : Rule
                 List<Unit> tempFoods = unitMgr.foodList.FindAll(x =>
                 {
                     Food food = (Food)x;
-                    return food.foodData.id == i && food.foodData.status == (int)FoodStatus.ComputerFood; //2=直接放在食物堆上的，目前只有电脑食物
+                    return food.foodData.id == i && food.foodData.status == FoodStatus.ComputerFood; //2=直接放在食物堆上的，目前只有电脑食物
                 });
 
                 if (tempFoods.Count < 2)

@@ -42,7 +42,7 @@ public class Guide5Trigger : GuideTrigger
             {
                 continue;
             }
-            if (food.foodStatus != (int)FoodStatus.IN_PLATE)
+            if (food.foodStatus != FoodStatus.IN_PLATE)
             {
                 continue;
             }
@@ -52,7 +52,7 @@ public class Guide5Trigger : GuideTrigger
                 {
                     continue;
                 }
-                if (f.foodStatus != (int)FoodStatus.IN_PLATE)
+                if (f.foodStatus != FoodStatus.IN_PLATE)
                 {
                     continue;
                 }

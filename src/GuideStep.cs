@@ -48,7 +48,7 @@ public class GuideStep
         {
             // Completes the step when the popup whose resource name equals Config.ResourceName is
             // shown.
-            GameLib.NotificationCenter.NotificationCenter.Default.Register("PopupWindowOnShowNotification", (object)this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
+            GameLib.NotificationCenter.NotificationCenter.Default.Register("PopupWindowOnShowNotification", this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
             {
                 object userInfo = msg.UserInfo;
                 string resourceName = ObjectConvert.toString(userInfo, null);
@@ -62,7 +62,7 @@ public class GuideStep
         {
             // Same as above but on hide; both can be set, and whichever fires first completes the
             // step.
-            GameLib.NotificationCenter.NotificationCenter.Default.Register("PopupWindowOnHideNotification", (object)this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
+            GameLib.NotificationCenter.NotificationCenter.Default.Register("PopupWindowOnHideNotification", this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
             {
                 object userInfo = msg.UserInfo;
                 string resourceName = ObjectConvert.toString(userInfo, null);

@@ -84,7 +84,7 @@ public class MissionGroupData
 		foreach(object obj in datas)
 		{
 			MissionData md = new MissionData ();
-			md.reloadDataByData (missionConfigs, (Dictionary<string, object>)ObjectConvert.toDictionary (obj));
+			md.reloadDataByData (missionConfigs, ObjectConvert.toDictionary (obj));
 			missionDatas.Add (md);
 		}
 		foodId = DictionaryConvert.intValue (parameters, "foodId", 0);

@@ -67,7 +67,7 @@ public class NPCGuideStep : GuideStep
     {
         // Registered for the object's whole life and removed only by Stop through
         // RemoveRegister(this).
-        GameLib.NotificationCenter.NotificationCenter.Default.Register("TouchGuideLayerMaskNotification", (object)this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
+        GameLib.NotificationCenter.NotificationCenter.Default.Register("TouchGuideLayerMaskNotification", this, delegate (GameLib.NotificationCenter.NotificationMessage msg)
         {
             TouchGuideLayerMaskEvent();
         });

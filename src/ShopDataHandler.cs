@@ -203,7 +203,7 @@ sealed class ShopDataHandler : DataHandler<ShopDataHandler>
 
     public ShopProductConfig GetConfigData(int productId)
     {
-        return shopProductConfigs.objectValue(productId, (ShopProductConfig) null);
+        return shopProductConfigs.objectValue(productId, null);
     }
 
     /// <summary>

@@ -177,7 +177,7 @@ public class TurntableWindow : PopupWindow<TurntableMainNode>
 			_adButton.touchable = false;
 			// Shows the count as if the spin were already used, clamped so it never shows a
 			// negative value.
-			int count = (int)Mathf.Max(0, educationData.turntableData.currentCount - 1);
+			int count = Mathf.Max(0, educationData.turntableData.currentCount - 1);
 			mainNode.adapterNode.mainNode.adsCountLabel.text = string.Format("({0}/{1})", count, educationData.turntableData.limitCount);
 		}
 		else

@@ -74,7 +74,7 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
         foreach (var item in unlockDic)
         {
             var conditionConfig = new UnlockConditionConfig();
-            conditionConfig.ReloadConfig((Dictionary<string, object>)item.Value.toDictionary());
+            conditionConfig.ReloadConfig(item.Value.toDictionary());
             // Condition entries are keyed by number; systems refer to them by that UnlockId.
             _unlockConditionConfigs.Add(item.Key.toInt(), conditionConfig);
         }
@@ -85,7 +85,7 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
         {
             var systemConfig = new UnlockSystemConfig();
             systemConfig.Key = item.Key;
-            systemConfig.ReloadConfig((Dictionary<string, object>)item.Value.toDictionary());
+            systemConfig.ReloadConfig(item.Value.toDictionary());
             _unlockSystemConfigs.Add(item.Key, systemConfig);
         }
 
@@ -124,7 +124,7 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
             }
             else
             {
-                systemData.ReloadData((Dictionary<string, object>)item.Value.toDictionary());
+                systemData.ReloadData(item.Value.toDictionary());
             }
 
             // Add throws on a key already present, so the cache must be empty before user data

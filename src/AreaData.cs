@@ -30,8 +30,7 @@ public class AreaData
             if (mapData.stage < config.minStage) return 100;
             // Clamped at zero so stages at or just past minStage read as 0 rather than negative.
             var delta = Mathf.Max(mapData.stage - config.minStage - 1,0);
-            var value = (float)delta / (float)(config.maxStage - config.minStage) * 100;
-            return value;
+            return (float)delta / (float)(config.maxStage - config.minStage) * 100;
         }
     }
 

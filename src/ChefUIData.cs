@@ -225,9 +225,8 @@ public class ChefUIData
         {
             var desc = new ChefUISkillDesc();
 
-            var count = data.attack.extra;
+            var base_ = data.attack.extra;
             var time = data.Config.useSkillConfig.refreshTime;
-            var base_ = count;
             var hour = System.Math.Round(time / 3600.0f, 1);
             var count_ = data.attack.count;
             var des = string.Format(Common.LocalizedStringForKey("chefAttackAbilityDesc"), base_, hour, count_);

@@ -53,8 +53,7 @@ public sealed class CostDataHandler : ConfigHandler<CostDataHandler>
     /// </summary>
     public List<ObjectKeyCount> GetCostList(int costId)
     {
-        var objects = GetCostRepeatField(costId);
-        return objects.toList <ObjectKeyCount>();
+        return GetCostRepeatField(costId).toList <ObjectKeyCount>();
     }
 	#endregion
 }

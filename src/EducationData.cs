@@ -1279,9 +1279,7 @@ public class EducationData
 
     public bool hasClaimCollectReward(string key)
     {
-        var result = CollectDataHandler.Instance.getClaimReward(key);
-        
-        return result;
+        return CollectDataHandler.Instance.getClaimReward(key);
     }
 
     public ObjectKeyCount getFoodCollectReward(string foodKey, int id)
@@ -2725,8 +2723,7 @@ public class EducationData
         get
         {
             // The stage value indexes plateCountConfigs directly.
-            int count = PlateDataHandler.Instance.plateCountConfigs[stageData.stage].count + PlateDataHandler.Instance.gemPlateCount;
-            return count;
+            return PlateDataHandler.Instance.plateCountConfigs[stageData.stage].count + PlateDataHandler.Instance.gemPlateCount;
         }
     }
 

@@ -76,8 +76,7 @@ public sealed class FacebookAdditionDataHandler : DataHandler<FacebookAdditionDa
         return a;
     }
     public void UpdateInviteCount() {
-        int a = DataHandler<FacebookManager>.Instance.MyFriends.Count;
-        UpdateInviteCount(a);
+        UpdateInviteCount(DataHandler<FacebookManager>.Instance.MyFriends.Count);
     }
     /// <summary>
     /// The count is capped at InviteMaxCount and saved only if it rises, so the stored count never

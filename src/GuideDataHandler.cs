@@ -305,8 +305,7 @@ internal sealed class GuideDataHandler : DataHandler<GuideDataHandler> {
         return result;
     }
     public Dictionary<string, object> GetGuideData(int guideId) {
-        Dictionary<string, object> dictionary = DictionaryConvert.dictionaryValue<string, object>(_userData, guideId.toString(null), null);
-        return dictionary;
+        return DictionaryConvert.dictionaryValue<string, object>(_userData, guideId.toString(null), null);
     }
     public GuideData GetGuideInstanceData(int guideId) {
         GuideData[] toArray = GuideDataList.ToArray;

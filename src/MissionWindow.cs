@@ -94,9 +94,7 @@ public class MissionWindow : PopupWindow<MissionUI.MissionMainNode>
 
 	private void updateTimeView(object param = null)
 	{
-		string ss = DateTimeFormatter.ClockHour.GetFormatString (educationData.missionGroup.remainTime);
-
-		mainNode.adapterNode.mainNode.resetTimeNode.timeLabel.text = ss;
+		mainNode.adapterNode.mainNode.resetTimeNode.timeLabel.text = DateTimeFormatter.ClockHour.GetFormatString (educationData.missionGroup.remainTime);
 	}
 
 	public void gotoTabBtn()

@@ -99,8 +99,7 @@ public class NPCGuideStep : GuideStep
     }
     public IPopupWindow GetTopWindow()
     {
-        var topWindow = SingletonData<PopupManager>.Instance.GetTopWindow();
-        return topWindow;
+        return SingletonData<PopupManager>.Instance.GetTopWindow();
     }
 
     public override void StepPrepare()

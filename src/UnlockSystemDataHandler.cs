@@ -94,8 +94,7 @@ public class UnlockSystemDataHandler : DataHandler<UnlockSystemDataHandler>
         TurntableExtendConfig.ReloadConfig(turntableExtend);
 
         FreeGemGiftExtendConfig = new UnlockSystemExtendConfig();
-        var temp = _config.dictionaryValue<string, object>("freeGemGiftExtend");
-        FreeGemGiftExtendConfig.ReloadConfig(temp);
+        FreeGemGiftExtendConfig.ReloadConfig(_config.dictionaryValue<string, object>("freeGemGiftExtend"));
     }
 
     public override void CleanCacheData()

@@ -101,10 +101,9 @@ namespace EducationUI
 			{
 				_currentBloodDelay = 0f;
 				
-				double dest = _costHp;
 				// The trail always moves linearly over about 0.67 seconds toward the last value
 				// given to playCostHp.
-				bloodEffectBar.TweenValue(dest, 0.6666667f).SetEase(EaseType.Linear);
+				bloodEffectBar.TweenValue(_costHp, 0.6666667f).SetEase(EaseType.Linear);
 			}
 		}
 		

@@ -403,8 +403,6 @@ namespace EducationUI
 
 		private void playBloodViewAni(double health, bool isCrit = false)
 		{
-			double health2 = health;
-
 			BossBloodNode node = _eduNode.popBossBloodNode();
 			if (isCrit)
 			{
@@ -423,7 +421,7 @@ namespace EducationUI
 			impactBone.y -= 400;
 			node.xy = impactBone;
 
-			node.dpsNode.normalLabel.text = "-" + ObjectConvert.toMPString(Mathl.CeilToLong(health2));
+			node.dpsNode.normalLabel.text = "-" + ObjectConvert.toMPString(Mathl.CeilToLong(health));
 			node.dpsNode.critLabel.text = node.dpsNode.normalLabel.text;
 			node.ani.Play(1, 0, delegate {
 				if (node.parent != null && !node.parent.isDisposed)

@@ -346,8 +346,7 @@ namespace EducationUI
             if (stack.Count == 0) {
                 return CoinBoomNode.CreateInstance();
             } else {
-                var node = (CoinBoomNode)stack.Pop();
-                return node;
+                return (CoinBoomNode)stack.Pop();
             }
         }
 
@@ -360,8 +359,7 @@ namespace EducationUI
             if (stack.Count == 0) {
                 return TapDpsAniNode.CreateInstance();
             } else {
-                var node = (TapDpsAniNode)stack.Pop();
-                return node;
+                return (TapDpsAniNode)stack.Pop();
             }
         }
 
@@ -374,8 +372,7 @@ namespace EducationUI
             if (stack.Count == 0) {
                 return BossBloodNode.CreateInstance();
             } else {
-                var node = (BossBloodNode)stack.Pop();
-                return node;
+                return (BossBloodNode)stack.Pop();
             }
         }
 
@@ -388,8 +385,7 @@ namespace EducationUI
             if (stack.Count == 0) {
                 return DPSAniNode.CreateInstance();
             } else {
-                var node = (DPSAniNode)stack.Pop();
-                return node;
+                return (DPSAniNode)stack.Pop();
             }
         }
 

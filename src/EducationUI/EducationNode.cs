@@ -985,8 +985,7 @@ namespace EducationUI
             string locusName = null)
         {
             var objectNode = _locusNode.CreateObjectNode(startPos, objectData, pivotAsAnchor, scale);
-            var locusNode = _locusNode.CreateObjectLocusNode(objectNode, startPos, endPos, random, locusName);
-            return locusNode;
+            return _locusNode.CreateObjectLocusNode(objectNode, startPos, endPos, random, locusName);
         }
 
         private CommonUI.LocusAnimationNode _locusNode;

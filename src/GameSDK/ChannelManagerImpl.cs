@@ -31,8 +31,7 @@ public ChannelManagerImpl()
 
         public override string[] GetSupportedThirdType()
         {
-            string[] p1 = { "facebook" };
-            return p1;
+            return new[] { "facebook" };
         }
 
         /// <summary>

@@ -76,10 +76,8 @@ namespace GuideUI
 		//播放结束动画
 		public void PlayStopAni()
 		{
-			int state = 0;
-
 			gesturesNode.ani.Stop();
-			gesturesNode.aniStatus.selectedIndex = state;
+			gesturesNode.aniStatus.selectedIndex = 0;
 
 			gesturesNode.effectNode.ani.Stop();
 			// Index 1 of aniStatus is also selected before effects are replayed, so it is treated

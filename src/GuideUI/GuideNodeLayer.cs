@@ -390,8 +390,7 @@ namespace GuideUI
 
         public static GuideNodeLayer CreateInstance()
 		{
-            var temp = (GuideNodeLayer)FairyGUI.UIPackage.CreateObject("GuideUI", "GuideNodeLayer");
-            return temp;
+            return (GuideNodeLayer)FairyGUI.UIPackage.CreateObject("GuideUI", "GuideNodeLayer");
         }
 
         public override void ConstructFromXML(FairyGUI.Utils.XML xml)

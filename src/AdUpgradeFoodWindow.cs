@@ -178,7 +178,7 @@ public class AdUpgradeFoodWindow : PopupWindow<AdUpgradeFoodUI.AdUpgradeFoodMain
         if (_isPlayAd == false)
         {
             //取消广告的结果
-            var errorCode = EducationUI.EducationNode.Instance.buyFood(_buyFoodId, 2);
+            var errorCode = EducationUI.EducationNode.Instance.buyFood(_buyFoodId, FoodSource.Buy);
             // The purchase mission stat is only counted on an OK result.
             if (errorCode == ServerErrorCode.OK)
             {

@@ -117,7 +117,7 @@ public sealed class ChefDataHandler : DataHandler<ChefDataHandler>
         List<ChefData> cds = DictionaryConvert.getValuesList(_chefDatas);
 
         // Chefs of type 5 stay in chefDatas but are left out of the ordered display list.
-        List<ChefData> list = cds.FindAll(x => x.Config.type != 5);
+        List<ChefData> list = cds.FindAll(x => x.Config.type != ChefType.Friend);
 
         // Sorted by config order, then by id, so equal orders still give a stable sequence.
         list.Sort((x, y) =>

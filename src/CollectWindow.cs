@@ -147,7 +147,7 @@ public class CollectWindow : PopupWindow<CollectMainNode>
 		int index = 0;
 		for (int i = 0; i < _newspaperDatas.Length; i++) {
 			NewspaperData data = _newspaperDatas[i];
-			if (data.status != 1) {
+			if (data.status != NewspaperStatus.Lock) {
 				bool hasClaim = educationData.hasClaimCollectReward(data.collectKey);
 				if (!hasClaim) {
 					index = i;

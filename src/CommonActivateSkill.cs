@@ -25,7 +25,7 @@ public class CommonActivateSkill : ActivateSkill
         if (food.foodData.status == FoodStatus.LOCK)
         {
             food.foodStatus = food.foodData.status;
-            if (food.foodData.source != 5) status = ActivateSkillStatus.Prepare;
+            if (food.foodData.source != FoodSource.QuickBuy) status = ActivateSkillStatus.Prepare;
             else status = ActivateSkillStatus.Over;
         }
         else status = ActivateSkillStatus.Over;
@@ -66,7 +66,7 @@ public class CommonActivateSkill : ActivateSkill
         Food food = (Food)unit;
         // How long the lid waits for a tap before opening on its own: 30 seconds for source 6, 8
         // seconds otherwise.
-        _delay = food.foodData.source == 6 ? 30 : 8;
+        _delay = food.foodData.source == FoodSource.Guide ? 30 : 8;
 
         GuideDataHandler.PostNotification("FoodActivatePrepareOverNotification", null, null);
     }

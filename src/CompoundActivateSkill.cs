@@ -113,7 +113,7 @@ public class CompoundActivateSkill : ActivateSkill
         sa.graph.xy = unit.node.xy;
         Food food = (Food)unit;
         // Source 7 plays the "ui3" variant of the reveal effect.
-        if (food.foodData.source == 7) sa.runRemoveActionByAnimation("ui3");
+        if (food.foodData.source == FoodSource.AutoCompound) sa.runRemoveActionByAnimation("ui3");
         else sa.runRemoveActionByAnimation("ui1");
 
         runEnergyAnimation();

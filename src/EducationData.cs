@@ -590,7 +590,7 @@ public class EducationData
 
         foreach (var item in chefDataList)
         {
-            if (item.selected && item.status == 3)
+            if (item.selected && item.status == ChefStatus.Unlock)
             {
                 selectChefList.Add(item);
             }
@@ -645,7 +645,7 @@ public class EducationData
     {
         foreach (var item in chefDataList)
         {
-            if (item.status == 1 && item.Config.stage <= stage)
+            if (item.status == ChefStatus.Lock && item.Config.stage <= stage)
             {
                 ChefDataHandler.Instance.unlockingChef(item, true);
             }
@@ -663,7 +663,7 @@ public class EducationData
         var count = 0;
         foreach (var item in chefDataList)
         {
-            if (item.status == 2)
+            if (item.status == ChefStatus.Unlocking)
             {
                 count++;
             }
@@ -681,7 +681,7 @@ public class EducationData
         var count = 0;
         foreach (var item in chefDataList)
         {
-            if (item.status != 3)
+            if (item.status != ChefStatus.Unlock)
             {
                 count++;
             }
@@ -707,7 +707,7 @@ public class EducationData
             List<ChefData> unlockList = new List<ChefData>();
             foreach (var item in chefDataList)
             {
-                if (item.status == 2)
+                if (item.status == ChefStatus.Unlocking)
                 {
                     unlockList.Add(item);
                 }
@@ -751,7 +751,7 @@ public class EducationData
         var count = 0;
         foreach (var item in chefDataList)
         {
-            if (item.status == 3)
+            if (item.status == ChefStatus.Unlock)
             {
                 count++;
             }
@@ -775,7 +775,7 @@ public class EducationData
         {
             return false;
         }
-        if (data.status != 3)
+        if (data.status != ChefStatus.Unlock)
         {
             return false;
         }
@@ -819,7 +819,7 @@ public class EducationData
         {
             removeChefSkillBonusByData(data);
         }
-        if (data.containsUseSkill && data.useSkillData.status == 2)
+        if (data.containsUseSkill && data.useSkillData.status == ChefUseSkillStatus.Unlock)
         {
             removeChefUseSkillBonusByData(data, true);
         }
@@ -978,7 +978,7 @@ public class EducationData
         }
         // Add and remove test status in opposite ways. Add needs status 2 and remove needs any
         // status other than 2, so each call with force off is a no-op in the wrong state.
-        if(!force && (item.useSkillData.status != 2))
+        if(!force && (item.useSkillData.status != ChefUseSkillStatus.Unlock))
         {
             return;
         }
@@ -999,7 +999,7 @@ public class EducationData
         {
             return;
         }
-        if (!force && (item.useSkillData.status == 2))
+        if (!force && (item.useSkillData.status == ChefUseSkillStatus.Unlock))
         {
             return;
         }
@@ -1395,7 +1395,7 @@ public class EducationData
             var eventDataList = this.eventDataList;
             foreach (var item in eventDataList)
             {
-                if (item.status == 2 && item.currentFoodId == 0)
+                if (item.status == EventStatus.Unlock && item.currentFoodId == 0)
                 {
                     return true;
                 }
@@ -1415,7 +1415,7 @@ public class EducationData
 
             foreach (var item in eventDataList)
             {
-                if (item.status > 1)
+                if (item.status > EventStatus.Lock)
                 {
                     return true;
                 }
@@ -1616,7 +1616,7 @@ public class EducationData
             FoodDataHandler.Instance.addFoodCount(data.id, 1);
         }
 
-        if ((source == 1) || (source == 7))
+        if ((source == FoodSource.Compound) || (source == FoodSource.AutoCompound))
         {
             FoodDataHandler.Instance.compoundCount++;
 
@@ -2548,7 +2548,7 @@ public class EducationData
     {
         get
         {
-            return missionGroup.missionDatas.FindAll(x => x.config.type != 1).ToArray();
+            return missionGroup.missionDatas.FindAll(x => x.config.type != MissionType.All).ToArray();
         }
     }
 
@@ -2556,7 +2556,7 @@ public class EducationData
     {
         get
         {
-            return missionGroup.missionDatas.Find(x => x.config.type == 1);
+            return missionGroup.missionDatas.Find(x => x.config.type == MissionType.All);
         }
     }
 
@@ -2577,22 +2577,22 @@ public class EducationData
 
     public void statTapButtonMission()
     {
-        statMission(2);
+        statMission(MissionType.TapButton);
     }
 
     public void statHealZombiesMission()
     {
-        statMission(3);
+        statMission(MissionType.HealZombies);
     }
 
     public void statBuyPlantsMission()
     {
-        statMission(4);
+        statMission(MissionType.BuyPlants);
     }
 
     public void statWatchAdsMission()
     {
-        statMission(5);
+        statMission(MissionType.WatchAds);
     }
 
     public void statMission(int type)
@@ -2625,7 +2625,7 @@ public class EducationData
     {
         foreach (var item in missionDatas)
         {
-            if(item.status == 1)
+            if(item.status == MissionStatus.Complete)
             {
                 return true;
             }
@@ -3172,7 +3172,7 @@ public class EducationData
     {
         // An auto-produced food never exceeds the highest food reached.
         int foodId = Mathf.Min(getFoodAutoId(), currentMaxId);
-        mainNode.unitMgr.createFoodByReward(foodId, 3, true);
+        mainNode.unitMgr.createFoodByReward(foodId, FoodSource.Produce, true);
     }
 
     /// <summary>

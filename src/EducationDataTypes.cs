@@ -6,7 +6,7 @@ public struct ClaimRewardParameters
     public static ClaimRewardParameters Default = new ClaimRewardParameters
     {
         multiple = false,         // 是否倍领
-        foodSource = 4,           // 食物来源
+        foodSource = FoodSource.Reward,           // 食物来源
         useTimeProp = false,      // 是否使用双倍efficiency
         foodExtraCount = 0,       // 食物额外数量
 
@@ -32,7 +32,7 @@ public struct ClaimRewardParameters
     /// </summary>
     public ClaimRewardParameters(  
         bool multiple = false,
-        int foodSource = 4,
+        int foodSource = FoodSource.Reward,
         bool useTimeProp = false,
         int foodExtraCount = 0,
         bool savePiggyBank = false,
@@ -118,7 +118,7 @@ public class EventData
 
         this.id = this.config.Id;
 
-        this.status = 2;
+        this.status = EventStatus.Unlock;
         this.currentFoodId = 0;
         this.isEvent = false;
         
@@ -156,7 +156,7 @@ public class EventData
 
     public void eventUnlock()
     {
-        this.status = 2;
+        this.status = EventStatus.Unlock;
     }
 
     /// <summary>

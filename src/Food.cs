@@ -72,7 +72,7 @@ public class Food : PlateFillUnit
         this.triggerSkillInterval("TimeSkill", "Time", false, null, true);
         // Dishes newly made by merging (source 1 or 7) trigger a different activation skill than
         // spawned or loaded ones.
-        bool isCompounded = !this.byData && (this.foodData.source == 1 || this.foodData.source == 7);
+        bool isCompounded = !this.byData && (this.foodData.source == FoodSource.Compound || this.foodData.source == FoodSource.AutoCompound);
         this.triggerSkillInterval(isCompounded ? "CompoundActivateSkill" : "CommonActivateSkill", "Activate", false, null, true);
     }
 
@@ -322,7 +322,7 @@ public class Food : PlateFillUnit
         return FoodTouchOverStatus.RollBack;
     }
 
-    public void compound(Plate curPlate, Plate targetPlate, int source = 1)
+    public void compound(Plate curPlate, Plate targetPlate, int source = FoodSource.Compound)
     {
         GameSDK.ChannelManager.Instance.TrackingCompoundFood(UserBaseDataHandler.Instance.GameBaseUserData.userId, this.mainData.currentMaxId);
 

@@ -35,7 +35,7 @@ public class Guide1GuideStep2 : Guide1GuideStepCommon
 
         // Spawns one food before the step is shown, so SetFoodGestures(0) in StepProcess finds an
         // entry at index 0.
-        node.unitMgr.createFoodByOperate(1, 6);
+        node.unitMgr.createFoodByOperate(1, FoodSource.Guide);
         _stepFoodCount++;
 
         NotificationCenter.Default.Register("FoodActivateStayNotification", this, (msg) =>
@@ -56,7 +56,7 @@ public class Guide1GuideStep2 : Guide1GuideStepCommon
     {
         if (_stepFoodCount == 1)
         {
-            EducationNode.Instance.unitMgr.createFoodByOperate(1, 6);
+            EducationNode.Instance.unitMgr.createFoodByOperate(1, FoodSource.Guide);
             _stepFoodCount++;
 
             SetFoodGestures(1);

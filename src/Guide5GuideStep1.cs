@@ -60,13 +60,13 @@ public class Guide5GuideStep1 : NPCDialogueStep
         foreach (Food food in units)
         {
             // Only foods with foodStatus 2 count as mergeable candidates here.
-            if (food.foodData != null && food.foodStatus == 2)
+            if (food.foodData != null && food.foodStatus == FoodStatus.IN_PLATE)
             {
                 foreach (Food food2 in units)
                 {
                     // Comparing instanceId keeps a food from pairing with itself, and comparing id
                     // requires the same food type.
-                    if (food2.foodData != null && food2.foodStatus == 2
+                    if (food2.foodData != null && food2.foodStatus == FoodStatus.IN_PLATE
                                                && food.foodData.instanceId != food2.foodData.instanceId
                                                && food.foodData.id == food2.foodData.id)
                     {

@@ -98,8 +98,8 @@ public sealed class NewspaperDataHandler : DataHandler<NewspaperDataHandler>
     public bool unlockNewspaper(NewspaperData newspaperData)
     {
         // Status only moves 1 to 2 here; any other status is left unchanged and returns false.
-        if (newspaperData.status != 1) return false;
-        newspaperData.status = 2;
+        if (newspaperData.status != NewspaperStatus.Lock) return false;
+        newspaperData.status = NewspaperStatus.Unlock;
         return true;
     }
 
@@ -107,8 +107,8 @@ public sealed class NewspaperDataHandler : DataHandler<NewspaperDataHandler>
     public bool closeNewspaper(NewspaperData newspaperData)
     {
         // Only an unlocked item (status 2) can be closed to 3.
-        if (newspaperData.status != 2) return false;
-        newspaperData.status = 3;
+        if (newspaperData.status != NewspaperStatus.Unlock) return false;
+        newspaperData.status = NewspaperStatus.Close;
         return true;
     }
 

@@ -125,7 +125,7 @@ public class ProduceRule : Rule
 
             if (produceMaterialFid > 0)
             {
-                unitMgr.createFoodByReward(produceMaterialFid, ProduceGoldPlateCount, true);
+                unitMgr.createFoodByReward(produceMaterialFid, FoodSource.Reward, true);
             }
 
             _autoProduceIndex = 0;
@@ -134,7 +134,7 @@ public class ProduceRule : Rule
         {
             // Auto food never exceeds the highest unlocked id.
             int foodId = Mathf.Min(mainNode.mainData.getFoodAutoId(), mainData.currentMaxId);
-            unitMgr.createFoodByOperate(foodId, 3);
+            unitMgr.createFoodByOperate(foodId, FoodSource.Produce);
 
             _autoProduceIndex++;
         }
@@ -183,7 +183,7 @@ public class ProduceRule : Rule
         mainData.needFillFoodByOperate = false;
 
         int foodId = mainData.getFirstFoodAutoId();
-        unitMgr.fillFoodByOperate(foodId, 3);
+        unitMgr.fillFoodByOperate(foodId, FoodSource.Produce);
     }
 
     private void timeProduceUpdate(float dt)
@@ -210,7 +210,7 @@ public class ProduceRule : Rule
         int foodId = Mathf.Min(mainNode.mainData.getFoodAutoId(), mainData.currentMaxId);
         for (int i = 0; i < _timeProduceConfig.Count; i++)
         {
-            unitMgr.createFoodByReward(foodId, 3, true);
+            unitMgr.createFoodByReward(foodId, FoodSource.Produce, true);
         }
 
         _currentTimeProduceTotalCount++;

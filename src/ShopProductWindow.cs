@@ -62,7 +62,7 @@ public class ShopProductWindow : PopupWindow<ShopProductMainNode>
 
     private void onChangeResource(int id)
     {
-        if(id == 2)//gem
+        if(id == (int)ResourceId.GEM)
         {
             reloadGemNode();
         }

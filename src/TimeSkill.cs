@@ -88,11 +88,11 @@ public class TimeSkill : SkillInterval
     public override void tapBtnEvent(bool showAni)
     {
         // 每秒最多点击 6 次
-        if (_currentTapCount >= 6) return;
+        if (_currentTapCount >= EduProduce.TapMaxCount) return;
         // 未解除冰冻状态
         if (_food.foodStatus != FoodStatus.UNLOCK) return;
         // 点击间隔时间为 0.08 秒
-        float tapInterval = 0.08f;
+        float tapInterval = EduProduce.TapRate;
         // 点击额外增加的额外伤害 
         double tapOutput = output * tapInterval;
 

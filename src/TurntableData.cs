@@ -213,7 +213,7 @@ public class TurntableData
         {
             this.onTurntableRefreshOverEvent();
         }
-        NotificationManager.Instance.CancelNotification(2);
+        NotificationManager.Instance.CancelNotification(UTNotificationId.Turntable);
     }
 
     /// <summary>

@@ -68,22 +68,22 @@ public class UnitManager
 	{
 		// Reads group index 0 directly and throws if that list is empty, so preloadUnit must have
 		// run first.
-		get { return _units[0][0]; }
+		get { return _units[UnitGroup.Table][0]; }
 	}
 	
 	public Unit[] plates
 	{
-		get { return _units [1].ToArray; }
+		get { return _units [UnitGroup.Plate].ToArray; }
 	}
 	
 	public Unit[] foods
 	{
-		get{ return _units [2].ToArray; }
+		get{ return _units [UnitGroup.Food].ToArray; }
 	}
 
 	public ExtendList<Unit> foodList
 	{
-		get{ return _units [2]; }
+		get{ return _units [UnitGroup.Food]; }
 	}
 
 
@@ -231,7 +231,7 @@ public class UnitManager
 	{
 		// Group index 3 is scanned, and every element must be a PlateFillUnit or the foreach cast
 		// throws.
-		var units = _units [3].ToArray;
+		var units = _units [UnitGroup.PlateFill].ToArray;
 		foreach (PlateFillUnit item in units) {
 			if (item.fillType == PlateFillType.Gourmet)
 			{
@@ -244,7 +244,7 @@ public class UnitManager
 	public FreeGemGift getFreeGemGift()
 	{
 		// Same lookup as getGourmet: every plate fill is in group index 3.
-		var units = _units [3].ToArray;
+		var units = _units [UnitGroup.PlateFill].ToArray;
 		foreach (PlateFillUnit item in units) {
 			if (item.fillType == PlateFillType.FreeGemGift) {
 				return (FreeGemGift)item;
@@ -257,7 +257,7 @@ public class UnitManager
 	/// When no plate is free and record is true, the food is queued through addFoodProduce instead
 	/// of being lost. The method still returns false.
 	/// </summary>
-	public bool createFoodByReward(int id, int source = 4, bool record = true)
+	public bool createFoodByReward(int id, int source = FoodSource.Reward, bool record = true)
 	{
 		Unit plate = getUnusedPlate ();
 		if (plate == null) {

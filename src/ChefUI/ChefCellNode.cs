@@ -32,7 +32,7 @@ namespace ChefUI
 		
 		private void onChangeResource(int id)
 		{
-			if(id==2)
+			if(id==(int)ResourceId.GEM)
 			{
 				reloadView();
 			}
@@ -87,7 +87,7 @@ namespace ChefUI
 			iconNode.iconNode.url = _chefUIData.FullUrl;
 			iconNode.touchable = true;
 			
-			if(_chefData.status == 1)
+			if(_chefData.status == ChefStatus.Lock)
 			{
 				status.selectedPage = "lock";
 				upgradeBtn.status.selectedPage="lock";
@@ -98,7 +98,7 @@ namespace ChefUI
 				upgradeBtn.touchable = false;
 				iconNode.touchable = false;
 			}
-			else if(_chefData.status ==2)
+			else if(_chefData.status ==ChefStatus.Unlocking)
 			{
 				status.selectedPage = "unlock";
 				upgradeBtn.status.selectedPage="lock";
@@ -106,7 +106,7 @@ namespace ChefUI
 				levelBar.value = 0;
 				upgradeBtn.touchable = false;
 			}
-			else if(_chefData.status ==3)
+			else if(_chefData.status ==ChefStatus.Unlock)
 			{
 				upgradeBtn.touchable = true;
 				bool havegem = EducationNode.Instance.mainData.checkUpgradeChef(_chefData);

@@ -48,7 +48,7 @@ namespace ChefUI
 		
 		private void onChangeResource(int id)
 		{
-			if(id==2)
+			if(id==(int)ResourceId.GEM)
 			{
 				reloadGemNode();
 			}

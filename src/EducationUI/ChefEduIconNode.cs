@@ -163,7 +163,7 @@ namespace EducationUI
 
 			if (_chefData.containsUseSkill)
 			{
-				this.skillIcon.visible = _chefData.useSkillData.status == 1;
+				this.skillIcon.visible = _chefData.useSkillData.status == ChefUseSkillStatus.Lock;
 			}
 			else
 			{
@@ -295,7 +295,7 @@ namespace EducationUI
 			
 			if (_chefData.containsUseSkill)
 			{
-				this.skillIcon.visible = _chefData.useSkillData.status == 1;
+				this.skillIcon.visible = _chefData.useSkillData.status == ChefUseSkillStatus.Lock;
 			}
 			else
 			{

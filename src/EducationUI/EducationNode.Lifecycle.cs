@@ -157,7 +157,7 @@ namespace EducationUI
 		/// </summary>
 		public void showNoticeInformationNodeByErrorCode(ServerErrorCode errorCode,bool post = false)
 		{
-			if (errorCode == 0)
+			if (errorCode == ServerErrorCode.NO_ERROR)
 			{
 				return;
 			}
@@ -182,7 +182,7 @@ namespace EducationUI
 
 			node.playAni.invalidateBatchingEveryFrame = true;
 			node.touchable = false;
-			Common.ChangeGraphicsLayer(node.displayObject, "30");
+			Common.ChangeGraphicsLayer(node.displayObject, Common.AllHighlightLayer);
             // Text wider than 1238 wraps at that width and grows in height, instead of stretching
             // the toast.
             if (node.infoNode.actualWidth > NotificationInfoW)
@@ -577,37 +577,37 @@ namespace EducationUI
             foreach (var item in _uiTempCounts) {
                 var id = item.Key;
                 switch (id) {
-                    case 1: 
+                    case EduUI.Output: 
                         lateUpdateOutputUI();
                         break;
-                    case 3:
+                    case EduUI.ResourceGem:
                         lateUpdateResourceGemUI();
                         break;
-                    case 2:
+                    case EduUI.ResourceGold:
                         lateUpdateResourceGoldUI();
                         break;
-                    case 4:
+                    case EduUI.BuyButton:
                         lateUpdateBuyButtonUI();
                         break;
-                    case 5: 
+                    case EduUI.Lv: 
                         lateUpdateLvUI();
                         break;
-                   case 7:
+                   case EduUI.RightButton:
                         lateUpdateRightButtonUI();
                         break;
-                    case 8:
+                    case EduUI.SpeedButton:
                         lateUpdateSpeedButtonUI();
                         break;
-                    case 9:
+                    case EduUI.Event:
                         lateUpdateEventUI();
                         break;
-                    case 10:
+                    case EduUI.Collect:
                         lateUpdateCollectUI();
                         break;
-                    case 11:
+                    case EduUI.ReloadName:
                         lateUpdateNameUI();
                         break;
-                    case 6:
+                    case EduUI.Chef:
                         lateUpdateChefUI();
                         break;
                     default: break;
@@ -625,53 +625,53 @@ namespace EducationUI
         }
 
 		public void updateOutputUI() {
-            addUpdateUI(1);
+            addUpdateUI(EduUI.Output);
         }
 
         /// <summary>
         /// A gold change also refreshes the buy button.
         /// </summary>
         public void updateResourceGoldUI() {
-            addUpdateUI(2);
+            addUpdateUI(EduUI.ResourceGold);
             updateBuyButtonUI();
         }
 
         public void updateResourceGemUI() {
-            addUpdateUI(3);
+            addUpdateUI(EduUI.ResourceGem);
         }
 
         public void updateBuyButtonUI() {
-            addUpdateUI (4);
+            addUpdateUI(EduUI.BuyButton);
         }
 
         public void updateLvUI() {
-            addUpdateUI(5);
+            addUpdateUI(EduUI.Lv);
         }
 
         public void updateChefUI() {
-            addUpdateUI(6);
+            addUpdateUI(EduUI.Chef);
         }
 
         public void updateCollectUI() {
-            addUpdateUI(10);
+            addUpdateUI(EduUI.Collect);
         }
 
         public void updateRightButtonUI() {
-            addUpdateUI(7);
+            addUpdateUI(EduUI.RightButton);
         }
 
         public void updateSpeedButtonUI() {
-            addUpdateUI(8);
+            addUpdateUI(EduUI.SpeedButton);
         }
 
         public void updateEventUI() {
             if (mainData.currentEventData.isEvent) {
-                addUpdateUI(9);
+                addUpdateUI(EduUI.Event);
             }
         }
 
         public void updateUserNameUI() {
-            addUpdateUI(11);
+            addUpdateUI(EduUI.ReloadName);
         }
 
         public void lateUpdateOutputUI() {

@@ -203,8 +203,8 @@ namespace EducationUI
             // the layer restore.
             var sa = SkeletonAnimation_Init.getSkeletonAnimationGGraph("eft_ui_417", 2);
             GRoot.inst.AddChild(sa.graph);
-            Common.ChangeGraphicsLayer(textNode.displayObject, "21");
-            sa.meshRenderer.sortingLayerName = "30";
+            Common.ChangeGraphicsLayer(textNode.displayObject, Common.HighlightLayer);
+            sa.meshRenderer.sortingLayerName = Common.AllHighlightLayer;
             sa.graph.xy = pos;
             sa.graph.rotation = -30f;
             var time = sa.runRemoveActionByAnimation("ui1");
@@ -237,8 +237,8 @@ namespace EducationUI
 
             var sa = SkeletonAnimation_Init.getSkeletonAnimationGGraph("eft_ui_417", 2);
             GRoot.inst.AddChild(sa.graph);
-            Common.ChangeGraphicsLayer(textNode.displayObject, "21");
-            sa.meshRenderer.sortingLayerName = "30";
+            Common.ChangeGraphicsLayer(textNode.displayObject, Common.HighlightLayer);
+            sa.meshRenderer.sortingLayerName = Common.AllHighlightLayer;
             sa.graph.xy = pos;
             sa.graph.rotation = 30f;
             var time = sa.runRemoveActionByAnimation("ui2");
@@ -352,7 +352,7 @@ namespace EducationUI
         /// plate costs nothing. Returns NO_ERROR or the cost error from costGold, PLATE_IS_FULL, or
         /// GOLD_NOT_ENOUGH.
         /// </summary>
-        public ServerErrorCode buyFood(int id, int source = 2)
+        public ServerErrorCode buyFood(int id, int source = FoodSource.Buy)
         {
             var cost = mainData.getFoodCostByLogic(id);
             var enough = mainData.checkGoldEnough(cost);
@@ -382,7 +382,7 @@ namespace EducationUI
             if (enough)
             {
                 // Source 4 and the true flag match those used by adBuyFood.
-                var create = unitMgr.createFoodByReward(nextId, 4, true);
+                var create = unitMgr.createFoodByReward(nextId, FoodSource.Reward, true);
                 if (create)
                 {
                     return mainData.costGold(cost);
@@ -403,7 +403,7 @@ namespace EducationUI
             var cost = mainData.getFoodCostGem(id);
             var enough = mainData.checkGemEnough(cost);
             if (enough) {
-                var create = unitMgr.createFoodByOperate(id, 2);
+                var create = unitMgr.createFoodByOperate(id, FoodSource.Buy);
                 if (create) {
                     return mainData.costGem(cost);
                 } else {
@@ -417,7 +417,7 @@ namespace EducationUI
         /// Ad reward purchase. Nothing is charged, so the only failure is a full plate.
         /// </summary>
         public ServerErrorCode adBuyFood(int id) {
-            var create = unitMgr.createFoodByReward(id, 4, true);
+            var create = unitMgr.createFoodByReward(id, FoodSource.Reward, true);
             if (create) {
                 return ServerErrorCode.NO_ERROR;
             }else {
@@ -609,7 +609,7 @@ namespace EducationUI
         private void onChangeResource(int id) {
             if (id == 1) {
                 updateResourceGoldUI();
-            } else if(id == 2) {
+            } else if(id == (int)ResourceId.GEM) {
                 updateResourceGemUI();
             }
             updateBuyButtonUI();

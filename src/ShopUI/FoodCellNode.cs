@@ -202,7 +202,7 @@ namespace ShopUI
 			else
 			{
 				// The second argument is passed through to buyFood unchanged.
-				ServerErrorCode errorCode = EducationUI.EducationNode.Instance.buyFood(_foodId, 2);
+				ServerErrorCode errorCode = EducationUI.EducationNode.Instance.buyFood(_foodId, FoodSource.Buy);
 
 				if (errorCode == ServerErrorCode.SUCCESS)
 				{

@@ -1999,7 +1999,7 @@ public class EducationData
 
     public int getCheapestFood()
     {
-        var type = -1;
+        var cheapestId = -1;
         var minCost = double.MaxValue;
         for (int i = 0; i < currentMaxId; i++)
         {
@@ -2012,11 +2012,11 @@ public class EducationData
 
             if(uiData.price < minCost)
             {
-                type = searchId;
+                cheapestId = searchId;
                 minCost = uiData.price;
             }
         }
-        return type;
+        return cheapestId;
     }
 
     public int getActualFoodCount(int foodId)
@@ -2892,37 +2892,37 @@ public class EducationData
         multipleOutputTime = 1;
         multipleProduce = 1;
 
-        ResourceMultipleData data1 = new ResourceMultipleData();
-        data1.module = "speedup";
-        data1.type = 2;
-        data1.remainUpperLimitTime = SpeedupDataHandler.Instance.speedupConfig.upperLimitTime;
-        data1.setExpireTime(SpeedupDataHandler.Instance.expiredTime);
-        data1.multiple = SpeedupDataHandler.Instance.speedupConfig.rate;
-        _multipleDatas[data1.module] = data1;
+        ResourceMultipleData speedupData = new ResourceMultipleData();
+        speedupData.module = "speedup";
+        speedupData.type = 2;
+        speedupData.remainUpperLimitTime = SpeedupDataHandler.Instance.speedupConfig.upperLimitTime;
+        speedupData.setExpireTime(SpeedupDataHandler.Instance.expiredTime);
+        speedupData.multiple = SpeedupDataHandler.Instance.speedupConfig.rate;
+        _multipleDatas[speedupData.module] = speedupData;
 
-        ResourceMultipleData data2 = new ResourceMultipleData();
-        data2.module = "gourmet";
-        data2.type = 1;
-        data2.setExpireTime(GourmetDataHandler.Instance.expiredTime);
-        data2.multiple = GourmetDataHandler.Instance.multiple;
-        _multipleDatas[data2.module] = data2;
+        ResourceMultipleData gourmetData = new ResourceMultipleData();
+        gourmetData.module = "gourmet";
+        gourmetData.type = 1;
+        gourmetData.setExpireTime(GourmetDataHandler.Instance.expiredTime);
+        gourmetData.multiple = GourmetDataHandler.Instance.multiple;
+        _multipleDatas[gourmetData.module] = gourmetData;
 
-        ResourceMultipleData data5 = new ResourceMultipleData();
-        data5.module = "autoAttack";
-        data5.type = 0;
-        data5.setExpireTime(GourmetDataHandler.Instance.autoAttackExpiredTime);
-        data5.interval = GourmetDataHandler.Instance.autoAttackInterval;
-        data5.onExpireCallByInterval += autoAttackOnExpireCallByInterval;
-        _multipleDatas[data5.module] = data5;
+        ResourceMultipleData autoAttackData = new ResourceMultipleData();
+        autoAttackData.module = "autoAttack";
+        autoAttackData.type = 0;
+        autoAttackData.setExpireTime(GourmetDataHandler.Instance.autoAttackExpiredTime);
+        autoAttackData.interval = GourmetDataHandler.Instance.autoAttackInterval;
+        autoAttackData.onExpireCallByInterval += autoAttackOnExpireCallByInterval;
+        _multipleDatas[autoAttackData.module] = autoAttackData;
 
-        ResourceMultipleData data6 = new ResourceMultipleData();
-        data6.module = "produce";
-        data6.type = 0;
-        data6.setExpireTime(GourmetDataHandler.Instance.produceExpiredTime);
-        data6.interval = GourmetDataHandler.Instance.produceInterval;
-        data6.intervalCount = GourmetDataHandler.Instance.produceIntervalCount;
-        data6.onExpireCallByInterval += produceOnExpireCallByInterval;
-        _multipleDatas[data6.module] = data6;
+        ResourceMultipleData produceData = new ResourceMultipleData();
+        produceData.module = "produce";
+        produceData.type = 0;
+        produceData.setExpireTime(GourmetDataHandler.Instance.produceExpiredTime);
+        produceData.interval = GourmetDataHandler.Instance.produceInterval;
+        produceData.intervalCount = GourmetDataHandler.Instance.produceIntervalCount;
+        produceData.onExpireCallByInterval += produceOnExpireCallByInterval;
+        _multipleDatas[produceData.module] = produceData;
 
 
         foreach (var item in _multipleDatas)
@@ -3780,10 +3780,10 @@ public class EducationData
 
         var data = userData;
         var prevLevel = data.userLevel;
-        var inputLevel = prevLevel;
-        var prevExp = data.exp;
+        var newLevel = prevLevel;
+        var newExp = data.exp;
 
-        if (!data.UserAddExp(addExp, ref inputLevel, ref prevExp))
+        if (!data.UserAddExp(addExp, ref newLevel, ref newExp))
         {
             return;
         }
@@ -3792,13 +3792,13 @@ public class EducationData
         // reference.
         data.ReloadData(new Dictionary<string, object>()
             {
-                    { "level", inputLevel},
-                    { "exp", prevExp }
+                    { "level", newLevel},
+                    { "exp", newExp }
             });
 
-        if (prevLevel < inputLevel)
+        if (prevLevel < newLevel)
         {
-            changeLevelEvent(inputLevel);
+            changeLevelEvent(newLevel);
         }
 
         saveUser();

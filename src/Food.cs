@@ -328,7 +328,7 @@ public class Food : PlateFillUnit
 
         // The unlock state is read before the merge so the right-side buttons refresh only when
         // this merge unlocks the turntable.
-        bool isLocked = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("turntable", null, false);
+        bool wasUnlocked = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("turntable", null, false);
         
         int newId = foodData.id + 1;
         this.unitMgr.removeFood(this);
@@ -340,8 +340,8 @@ public class Food : PlateFillUnit
         this.unitMgr.createFoodById(newId, source, targetPlate);
         this.mainNode.updateBuyButtonUI();
 
-        bool has_unlocked = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("turntable");
-        if(!isLocked && has_unlocked)
+        bool isUnlocked = DataHandler<UnlockSystemDataHandler>.Instance.isSystemUnlocked("turntable");
+        if(!wasUnlocked && isUnlocked)
         {
             this.mainNode.updateRightButtonUI();
         }

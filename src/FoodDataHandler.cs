@@ -84,10 +84,10 @@ internal sealed class FoodDataHandler : DataHandler<FoodDataHandler> {
             _userData["count"] = _foodCountCacheData;
         }
         else {
-            foreach (KeyValuePair<string, object> current2 in _foodCountCacheData) {
+            foreach (KeyValuePair<string, object> countEntry in _foodCountCacheData) {
                 // Keys and values are stored as strings; toInt(0) turns a bad entry into 0, and
                 // several bad keys collapse onto id 0.
-                foodCounts[current2.Key.toInt(0)] = current2.Value.toInt(0);
+                foodCounts[countEntry.Key.toInt(0)] = countEntry.Value.toInt(0);
             }
         }
         _foodActualCountCacheData = DictionaryConvert.dictionaryValue<string, object>(_userData, "actualCount", null);
@@ -96,18 +96,18 @@ internal sealed class FoodDataHandler : DataHandler<FoodDataHandler> {
             _userData["actualCount"] = _foodActualCountCacheData;
         }
         else {
-            foreach (KeyValuePair<string, object> current3 in _foodActualCountCacheData) {
-                foodActualCounts[current3.Key.toInt(0)] = current3.Value.toInt(0);
+            foreach (KeyValuePair<string, object> actualCountEntry in _foodActualCountCacheData) {
+                foodActualCounts[actualCountEntry.Key.toInt(0)] = actualCountEntry.Value.toInt(0);
             }
         }
         // Cleared first because OnLoadUserData may run again on a handler that already holds
         // produce entries.
         produceDatas.Clear();
-        List<object> list2 = DictionaryConvert.listValue<string, object>(_userData, "produceData", null);
-        if (list2 != null) {
-            foreach (object current4 in list2) {
+        List<object> produceList = DictionaryConvert.listValue<string, object>(_userData, "produceData", null);
+        if (produceList != null) {
+            foreach (object produceEntry in produceList) {
                 FoodProduceData foodProduceData = new FoodProduceData();
-                foodProduceData.ReloadData(current4.toDictionary());
+                foodProduceData.ReloadData(produceEntry.toDictionary());
                 produceDatas.Add(foodProduceData);
             }
         }
@@ -153,21 +153,21 @@ internal sealed class FoodDataHandler : DataHandler<FoodDataHandler> {
         _foodDatas.Remove(data.instanceId);
     }
     public void addFoodCount(int id, int count = 1) {
-        int num = 0;
-        foodCounts.TryGetValue(id, out num);
-        int num2 = num + count;
-        foodCounts[id] = num2;
+        int oldCount = 0;
+        foodCounts.TryGetValue(id, out oldCount);
+        int newCount = oldCount + count;
+        foodCounts[id] = newCount;
         // The value is written as a string, matching how OnLoadUserData reads counts back with
         // toInt.
-        _foodCountCacheData[id.ToString()] = num2.ToString();
+        _foodCountCacheData[id.ToString()] = newCount.ToString();
     }
     public int addFoodActualCount(int id, int count = 1) {
-        int num = 0;
-        foodActualCounts.TryGetValue(id, out num);
-        int num2 = num + count;
-        foodActualCounts[id] = num2;
-        _foodActualCountCacheData[id.ToString()] = num2.ToString();
-        return num2;
+        int oldCount = 0;
+        foodActualCounts.TryGetValue(id, out oldCount);
+        int newCount = oldCount + count;
+        foodActualCounts[id] = newCount;
+        _foodActualCountCacheData[id.ToString()] = newCount.ToString();
+        return newCount;
     }
     /// <summary>
     /// Counts and actual counts are not written here; they live in dictionaries already held by

@@ -322,8 +322,8 @@ public class NPCGuideStep : GuideStep
         }
         else if (_textStatus == NPCGuideStepStatus.ShowTextEnd)
         {
-            bool cant = CanTouchEvent();
-            if (cant)
+            bool canTouch = CanTouchEvent();
+            if (canTouch)
             {
                 if (_hadTexts)
                 {

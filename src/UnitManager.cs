@@ -99,8 +99,8 @@ public class UnitManager
 			// Iterates over an array copy, so update calls that add or flag units do not change
 			// the loop.
 			Unit[] units = unitList.ToArray;
-			foreach (Unit config in units) {
-				config.update (dt);
+			foreach (Unit unit in units) {
+				unit.update (dt);
 			}
 		}
 		
@@ -108,9 +108,9 @@ public class UnitManager
 			bool remove = false;
 			Unit[] units = unitList.ToArray;
 			
-			foreach (Unit config in units) {
-				if (config.deleteLater) {
-					config.deleteNow();
+			foreach (Unit unit in units) {
+				if (unit.deleteLater) {
+					unit.deleteNow();
 					remove = true;
 				}
 			}
@@ -130,8 +130,8 @@ public class UnitManager
 			ExtendList<Unit> unitList = _units[i];
 			
 			Unit[] units = unitList.ToArray;
-			foreach (Unit config in units) {
-				config.deleteNow ();
+			foreach (Unit unit in units) {
+				unit.deleteNow ();
 			}
 			
 			unitList.Clear();

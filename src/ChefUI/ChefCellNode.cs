@@ -54,8 +54,8 @@ namespace ChefUI
 				return;
 			}
 			// If the check fails, the shop opens and nothing is spent.
-			bool g = EducationNode.Instance.mainData.checkUpgradeChef(_chefData);
-			if(g==false)
+			bool hasEnoughGem = EducationNode.Instance.mainData.checkUpgradeChef(_chefData);
+			if(hasEnoughGem==false)
 			{
 				EducationNode.Instance.shopProductEvent();
 				return;

@@ -86,8 +86,8 @@ namespace ChefUI
 			{
 				return;
 			}
-			bool g = EducationNode.Instance.mainData.checkUnlockChef();
-			if(g==false)
+			bool hasEnoughGem = EducationNode.Instance.mainData.checkUnlockChef();
+			if(hasEnoughGem==false)
 			{
 				status.selectedPage = "notEnough";
 				if(_sa != null)
@@ -111,8 +111,8 @@ namespace ChefUI
 			// Posted before the gem check, so the guide sees the tap even when the shop opens
 			// instead.
 			GuideDataHandler.PostNotification("TouchChefExtractBtnNotification", null, null);
-			bool g = EducationNode.Instance.mainData.checkUnlockChef();
-			if(g==false)
+			bool hasEnoughGem = EducationNode.Instance.mainData.checkUnlockChef();
+			if(hasEnoughGem==false)
 			{
 				EducationNode.Instance.shopProductEvent();
 				return;

@@ -530,7 +530,7 @@ public sealed class Common
 	{
 		UniClipboard.SetText(str);
 	}
-	public static string	GetShearPlateString()
+	public static string	GetClipboardText()
 	{
 		return UniClipboard.GetText();
 	}

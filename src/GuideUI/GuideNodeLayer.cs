@@ -101,9 +101,9 @@ namespace GuideUI
             // the restaurant name; every other key takes its value as a string.
             foreach (var pair in DataHandler<GuideDataHandler>.Instance.IconDictionary)
             {
-                int f = text_loc.IndexOf(pair.Key);
+                int keyIndex = text_loc.IndexOf(pair.Key);
 
-                if (f > -1)
+                if (keyIndex > -1)
                 {
                     if(pair.Key == "<USERNAME>")
                     {

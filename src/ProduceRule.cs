@@ -9,8 +9,8 @@ using UnityEngine;
 public class ProduceRule : Rule
 {
     /// <summary>
-    /// Every fifth auto production (after four normal ones) yields a batch of this many reward-food
-    /// plates.
+    /// The number of normal auto productions before one that yields a reward-food (gold) plate, so
+    /// every fifth one does.
     /// </summary>
     private const int ProduceGoldPlateCount = 4;
 

@@ -286,14 +286,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		}
 		if (immediately)
 		{
-			if (dispose)
-			{
-				CloseAndDispose();
-			}
-			else
-			{
-				HideImmediately();
-			}
+			EndHide();
 			return;
 		}
 		Hide();
@@ -307,11 +300,11 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		}
 		else
 		{
-			HideAnimationEnd();
+			EndHide();
 		}
 	}
 
-	private void HideAnimationEnd()
+	private void EndHide()
 	{
 		if (_disposeOnHide)
 		{
@@ -331,7 +324,7 @@ public abstract class PopupWindow<T> : Window, IPopupWindow where T : GComponent
 		contentPane.SetPivot(0.5f, 0.5f);
 		Sequence sequence = contentPane.CreateSequence();
 		sequence.Append(contentPane.DoTweenScale(new Vector2(PopScale, PopScale), 0.2f));
-		sequence.AppendCallback(HideAnimationEnd);
+		sequence.AppendCallback(EndHide);
 	}
 
 	public void CloseAndDispose()

@@ -61,15 +61,21 @@ public class ChefTests
 		return node.mainData.chefDataList.First(c => c.id == id);
 	}
 
-	static SkeletonAnimation Portrait(EducationNode node, int chefId)
+	static ChefEduIconNode Icon(EducationNode node, int chefId)
 	{
 		for (int i = 1; i <= 10; i++)
 		{
 			ChefEduIconNode icon = (ChefEduIconNode)node.tableNode.cuttingBoardNode.GetChild("chefNode" + i);
 			if (icon.chefData != null && icon.chefData.id == chefId)
-				return ((GoWrapper)icon.saNode.nativeObject).wrapTarget.GetComponent<SkeletonAnimation>();
+				return icon;
 		}
 		return null;
+	}
+
+	static SkeletonAnimation Portrait(EducationNode node, int chefId)
+	{
+		ChefEduIconNode icon = Icon(node, chefId);
+		return icon == null ? null : ((GoWrapper)icon.saNode.nativeObject).wrapTarget.GetComponent<SkeletonAnimation>();
 	}
 
 	[Fact]
@@ -176,7 +182,7 @@ public class ChefTests
 		EducationNode node = BootWithAllChefs();
 		ChefData chef = Chef(node, 3);	// active skill: dishes 10% cheaper while it runs
 		double cost = node.mainData.getFoodCostByLogic(1);
-		Harness.Click(Enumerable.Range(1, 10).Select(i => (ChefEduIconNode)node.tableNode.cuttingBoardNode.GetChild("chefNode" + i)).First(n => n.chefData == chef));
+		Harness.Click(Icon(node, chef.id));
 		Engine.RunSeconds(1);
 		Assert.Equal(node.mainData.getChefUIData(chef).name, ((GTextField)GameFixture.At(Upgrade + "/nameLabel")).text);
 

@@ -31,9 +31,16 @@ namespace UnityEngine.Networking
 		public void SendWebRequest()
 		{
 			Uri uri = new Uri(_url);
-			using (HttpClient client = new HttpClient())
+			if (uri.IsFile)
 			{
-				downloadHandler.text = uri.IsFile ? File.ReadAllText(uri.LocalPath) : client.GetStringAsync(uri).Result;
+				downloadHandler.text = File.ReadAllText(uri.LocalPath);
+			}
+			else
+			{
+				using (HttpClient client = new HttpClient())
+				{
+					downloadHandler.text = client.GetStringAsync(uri).Result;
+				}
 			}
 			isDone = true;
 		}

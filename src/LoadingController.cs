@@ -31,8 +31,6 @@ public class LoadingController : MonoBehaviour
 			UIConfig.defaultFont = "res/Fonts/LinotypeDINNextLTProBoldCondensed";
 		else
 			UIConfig.defaultFont = "res/Fonts/SourceHanSansCN-Bold";
-
-		UIConfig.defaultFont = "res/Fonts/LinotypeDINNextLTProBoldCondensed";
 	}
 
     void InitLoading()

@@ -291,8 +291,8 @@ namespace GuideUI
 		//获取手势xy点
 		public UnityEngine.Vector2 GetTargetXY(FairyGUI.GObject targetObj)
 		{
-			// Only Top, Down, Right and Left have offsets. Any other gesturesType, including
-			// LeftOblique, returns (0,0).
+			// Top, Down, Right and Left have offsets; LeftOblique takes Left's. Any other
+			// gesturesType returns (0,0).
 			var targetXY = UnityEngine.Vector2.zero;
 
 			if (this.guideGesture.gesturesType == GesturesType.Top)
@@ -339,7 +339,7 @@ namespace GuideUI
                 targetXY = targetObj.TransformPoint(targetXY, FairyGUI.GRoot.inst);
                 targetXY = FairyGUI.GRoot.inst.TransformPoint(targetXY, this);
             }
-			else if (this.guideGesture.gesturesType == GesturesType.Left)
+			else if (this.guideGesture.gesturesType == GesturesType.Left || this.guideGesture.gesturesType == GesturesType.LeftOblique)
 			{
 				float offsetX_2 = targetObj.width * 1.2f;
 				float offsetY_2 = targetObj.height * 0.5f;

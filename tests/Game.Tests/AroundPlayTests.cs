@@ -97,6 +97,7 @@ public class AroundPlayTests
 
 		Assert.DoesNotContain("exception", log);
 		Assert.Equal("de", Common.GetCurrentLanguage());
+		Assert.Equal("res/Fonts/SourceHanSansCN-Bold", UIConfig.defaultFont);
 		Assert.NotNull(EducationNode.Instance);
 		Assert.NotSame(before, EducationNode.Instance);
 		Assert.Null(GameFixture.Window<TransitionWindow>());
@@ -105,6 +106,10 @@ public class AroundPlayTests
 		Harness.Click(GameFixture.At(Setting + "restireBtn"));
 		Engine.RunSeconds(1);
 		Assert.Equal("DU HAST KEIN ABONNEMENT.", GameFixture.Window<SimpleAlertWindow>().mainNode.adapterNode.contentNode.contentLabel.text);
+
+		// The next start keeps the language's font.
+		GameFixture.BootToMainScene();
+		Assert.Equal("res/Fonts/SourceHanSansCN-Bold", UIConfig.defaultFont);
 	}
 
 	[Fact]

@@ -130,6 +130,23 @@ public class TutorialTests
 	}
 
 	[Fact]
+	public void TheLeftObliqueGesturePointsNextToItsTarget_AsTheLeftOneDoes()
+	{
+		GameFixture.NewSave();
+		EducationNode node = GameFixture.BootToMainScene();
+		Engine.RunSeconds(3);
+		GObject tapBtn = node.tableNode.tapBtn;
+		Layer.PlayGesturesNode(GesturesTypeString.Left);
+		Layer.PointToTarget(tapBtn, tapBtn, node.tableNode.guideNode, false);
+		Vector2 left = Layer.guideGesture.xy;
+		Assert.NotEqual(Vector2.zero, left);
+
+		Layer.PlayGesturesNode(GesturesTypeString.LeftOblique);
+		Layer.PointToTarget(tapBtn, tapBtn, node.tableNode.guideNode, false);
+		Assert.Equal(left, Layer.guideGesture.xy);
+	}
+
+	[Fact]
 	public void Guide1_AsksForTheRestaurantsName_RefusesABadWordOrALongOne_AndGreetsTheChefByAGoodOne()
 	{
 		GameFixture.NewSave();
